@@ -801,6 +801,8 @@ namespace SELSATIX
 		{
 			NLTextFile tiniFile = _file[ "ini" ] ;
 			NLTextFile ttableFile = _file[ "table" ] ;
+			Ini = new NLIni( string.Join( "\n" , tiniFile.Lines ) , '\n' ) ;
+			Table = new NLTable( string.Join( "\n" , ttableFile.Lines ) , '\n' ) ;
 		}
 	}
 	
@@ -932,6 +934,7 @@ namespace SELSATIX
         /// <param name="_path"></param>
         public static void SaveFile(string[] _lines , string _path)
         {
+            System.IO.File.WriteAllLines(_path, _lines, DefaultEncode);
         }
         /// <summary>
         /// 
@@ -940,6 +943,7 @@ namespace SELSATIX
         /// <param name="_path"></param>
         public static void SaveFile(string _text , string _path)
         {
+            System.IO.File.WriteAllText(_path, _text, DefaultEncode);
         }
         /// <summary>
         /// 
@@ -948,6 +952,7 @@ namespace SELSATIX
         /// <param name="_path"></param>
         public static void SaveFile(byte[] _bytes,string _path)
         {
+            System.IO.File.WriteAllBytes(_path, _bytes);
         }
         /// <summary>
         /// 
@@ -957,7 +962,9 @@ namespace SELSATIX
         /// <returns></returns>
         public static string[] ReadFile(string _path, Encoding _encode)
         {
-        	return null;															    
+            // A missing file gives null; the readers above skip it.
+            if (!System.IO.File.Exists(_path)) return null;
+        	return System.IO.File.ReadAllLines(_path, _encode);
         }
         /// <summary>
         /// 
@@ -967,7 +974,8 @@ namespace SELSATIX
         /// <returns></returns>
         public static string ReadFileText(string _path, Encoding _encode)
         {
-        	return string.Empty;
+            if (!System.IO.File.Exists(_path)) return string.Empty;
+        	return System.IO.File.ReadAllText(_path, _encode);
         }
         /// <summary>
         /// 

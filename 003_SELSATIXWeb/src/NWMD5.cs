@@ -25,7 +25,7 @@ public class NWMD5
 		//把字节变换为字符串类型
 		for (int i = 0; i < md5ToBytes.Length; i++)
 		{
-			sb.Append(md5ToBytes[i].ToString("x1"));
+			sb.Append(md5ToBytes[i].ToString("x2"));
 		}
 
 		return sb.ToString();

@@ -1,0 +1,100 @@
+using System;
+using System.IO;
+using System.Linq;
+using SELSATIX;
+using Xunit;
+
+public class SelsatixTests
+{
+	[Fact]
+	public void IniParsesAndPrints()
+	{
+		NLIni ini = new NLIni( "a = 1\r\nb=x=y\nf=2.5\na=7", '\n' );
+		Assert.Equal( 7, ini["a"].AsInt );           // a repeated key overwrites
+		Assert.Equal( "x=y", (string)ini["b"] );     // only the first '=' splits
+		Assert.Equal( 2.5f, ini["f"].AsFloat );
+		Assert.Equal( "a=7\nb=x=y\nf=2.5\n", ini.ToString() );
+	}
+
+	[Fact]
+	public void IniErrorPaths()
+	{
+		NLIni ini = new NLIni( "no equals here\n=v\n\nk=abc", '\n' );
+		Assert.Equal( new[] { "k" }, ini.AsArray.Select( kv => kv.Key ) );   // lines with no key skipped
+		Assert.Equal( "", ini["missing"].AsString );                         // missing key: default
+		Assert.Equal( 0, ini["missing"].AsInt );
+		Assert.Equal( 0, ini["k"].AsInt );                                   // bad number text: 0
+		Assert.Equal( 0f, ini["k"].AsFloat );
+	}
+
+	[Fact]
+	public void TableTextGivesRows()
+	{
+		NLTable tab = new NLTable( "id,name\r\n1,bomb\n\n2,", '\n', ',' );
+		Assert.Equal( 2, tab.Rows.Count );                // the empty line is dropped
+		Assert.Equal( "bomb", tab[0]["name"].AsString );
+		Assert.Equal( 2, (int)tab[1]["id"] );
+		Assert.Equal( "id=2\nname=\n", tab[1].ToIni().ToString() );
+	}
+
+	[Fact]
+	public void TextFileSavesAndReadsBack()
+	{
+		string dir = Directory.CreateTempSubdirectory().FullName;
+		string path = Path.Combine( dir, "t.txt" );
+		new NLTextFile( new[] { "one", "泡泡" } ).SaveToFile( path );
+		Assert.Equal( new[] { "one", "泡泡" }, new NLTextFile( path ).Lines );
+		NLTextFile.SaveFile( "a\nb", path );
+		Assert.Equal( "a\nb", NLTextFile.ReadFileText( path, NLTextFile.DefaultEncode ) );
+		NLTextFile.SaveFile( new byte[] { 0, 255 }, path );
+		Assert.Equal( new byte[] { 0, 255 }, File.ReadAllBytes( path ) );
+		Assert.Null( NLTextFile.ReadFile( Path.Combine( dir, "none" ) ) );
+		Directory.Delete( dir, true );
+	}
+
+	[Fact]
+	public void ReportReadsSections()
+	{
+		string path = Path.GetTempFileName();
+		NLTextFile.SaveFile( "[ini]\nname=Lv1\n[/ini]\n[table]\nid\tcount\n1\t3\n[/table]", path );
+		NLReport rep = new NLReport( path );
+		File.Delete( path );
+		Assert.Equal( "Lv1", rep.Ini["name"].AsString );
+		Assert.Equal( 3, rep.Table[0]["count"].AsInt );
+		// A missing section marker makes _getSect size its slice at -1.
+		Assert.Throws<OverflowException>( () => new NLReport( "[ini]\na=1\n[/ini]", '\n' ) );
+	}
+
+	[Fact]
+	public void DiceFollowsEachModel()
+	{
+		int ownHits = 0;
+		for( int i = 0 ; i < 200 ; i ++ )
+		{
+			int[] top = new NLDice( "[Count=2,Model=0,FactorsString=10;20;70]" ).Dice();
+			Assert.Equal( 2, top.Distinct().Count() );
+			Assert.All( top, x => Assert.InRange( x, 0, 2 ) );
+
+			int[] own = new NLDice( "[Count=3,Model=1,FactorsString=0;100]" ).Dice();
+			Assert.DoesNotContain( 0, own ?? new int[0] );      // weight 0 is never picked
+			if( own != null && own.Contains( 1 ) ) ownHits ++;
+
+			int[] free = new NLDice( "[Count=5,Model=2,FactorsString=10;20;70]" ).Dice();
+			Assert.Equal( 5, free.Length );
+			Assert.All( free, x => Assert.InRange( x, 0, 2 ) );
+		}
+		// Weight 100 misses only when Rand(100) returns 100 itself (about 1 roll in 21).
+		Assert.InRange( ownHits, 150, 200 );
+	}
+
+	[Fact]
+	public void OXNumRoundTrips()
+	{
+		NLOXNum ox = new NLOXNum();
+		Assert.Equal( "Pz", ox.NumToStr( 100 ) );       // 1*52 + 48
+		foreach( int n in new[] { 0, 51, 52, 140607 } )
+			Assert.Equal( n, ox.StrToNum( ox.NumToStr( n ) ) );
+		Assert.Equal( "ssZ", ox.NumToStr( 5, 3 ) );       // padded with the zero character
+		Assert.Equal( 5, ox.StrToNum( "ssZ" ) );
+	}
+}
