@@ -1,0 +1,184 @@
+// UnityEngine stand-in (part of stubs/, replacing the Unity engine which can't be had):
+// Camera, audio, renderers, canvas group and the plain physics (values kept, circle/sphere overlap tests).
+using System;
+using System.Collections.Generic;
+
+namespace UnityEngine;
+
+// Orthographic; screen pixels map to world units around the camera position (screen centre = camera).
+public class Camera : Behaviour
+{
+	public bool orthographic = true;
+	public float orthographicSize = 400;
+	public static Camera main
+	{
+		get
+		{
+			Camera first = null;
+			foreach (GameObject g in Engine.objects)
+			{
+				if (g.dead || !g.activeInHierarchy) continue;
+				Camera c = g.GetComponent<Camera>();
+				if (c == null || !c.enabled) continue;
+				if (g.CompareTag("MainCamera")) return c;
+				first = first ?? c;
+			}
+			return first;
+		}
+	}
+	float Scale => orthographicSize * 2 / Screen.height;
+	public Vector3 ScreenToWorldPoint(Vector3 p)
+	{
+		Vector3 c = transform.position;
+		return new(c.x + (p.x - Screen.width / 2f) * Scale, c.y + (p.y - Screen.height / 2f) * Scale, c.z + p.z);
+	}
+	public Vector3 WorldToScreenPoint(Vector3 p)
+	{
+		Vector3 c = transform.position;
+		return new((p.x - c.x) / Scale + Screen.width / 2f, (p.y - c.y) / Scale + Screen.height / 2f, p.z - c.z);
+	}
+}
+
+// No sound device: keeps clip, volume, pitch and whether it plays.
+public class AudioSource : Behaviour
+{
+	public AudioClip clip;
+	public float volume = 1, pitch = 1;
+	public bool loop, mute;
+	bool playing;
+	public bool isPlaying => playing;
+	public void Play() => playing = true;
+	public void Stop() => playing = false;
+	public void Pause() => playing = false;
+	public void UnPause() => playing = true;
+}
+
+public class Renderer : Component
+{
+	public bool enabled = true;
+	public int sortingOrder;
+}
+
+public sealed class CanvasGroup : Behaviour { public float alpha = 1; public bool interactable = true, blocksRaycasts = true, ignoreParentGroups; }
+
+// ---- physics: values only; nothing integrates ----
+public enum RigidbodyType2D { Dynamic, Kinematic, Static }
+public enum ForceMode2D { Force, Impulse }
+public enum ForceMode { Force, Impulse }
+
+public sealed class Rigidbody2D : Component
+{
+	public Vector2 velocity;
+	public float angularVelocity, gravityScale = 1, mass = 1;
+	public RigidbodyType2D bodyType;
+	public bool simulated = true;
+	public bool isKinematic { get => bodyType == RigidbodyType2D.Kinematic; set => bodyType = value ? RigidbodyType2D.Kinematic : RigidbodyType2D.Dynamic; }
+	public void AddForce(Vector2 force, ForceMode2D mode = ForceMode2D.Force) { if (mass > 0) velocity += force / mass; }
+}
+
+public sealed class Rigidbody : Component
+{
+	public Vector3 velocity;
+	public float mass = 1;
+	public bool isKinematic, useGravity = true;
+	public void AddForce(Vector3 force, ForceMode mode = ForceMode.Force) { if (mass > 0) velocity += force / mass; }
+}
+
+public abstract class Collider : Behaviour
+{
+	public bool isTrigger;
+	internal abstract Vector3 LocalCenter { get; }
+	internal abstract float LocalRadius { get; }
+	internal Vector3 WorldCenter => transform.TransformPoint(LocalCenter);
+	internal float WorldRadius { get { Vector3 s = transform.lossyScale; return LocalRadius * Math.Max(Math.Abs(s.x), Math.Max(Math.Abs(s.y), Math.Abs(s.z))); } }
+}
+public sealed class SphereCollider : Collider { public float radius = 0.5f; public Vector3 center; internal override Vector3 LocalCenter => center; internal override float LocalRadius => radius; }
+public sealed class BoxCollider : Collider { public Vector3 size = Vector3.one, center; internal override Vector3 LocalCenter => center; internal override float LocalRadius => size.magnitude / 2; }
+
+public abstract class Collider2D : Behaviour
+{
+	public bool isTrigger;
+	public Vector2 offset;
+	internal abstract float LocalRadius { get; }
+	internal Vector2 WorldCenter => transform.TransformPoint(offset);
+	internal float WorldRadius { get { Vector3 s = transform.lossyScale; return LocalRadius * Math.Max(Math.Abs(s.x), Math.Abs(s.y)); } }
+	public Rigidbody2D attachedRigidbody => GetComponentInParent<Rigidbody2D>(true);
+	public Bounds bounds => new(WorldCenter, Vector3.one * WorldRadius * 2);
+	public bool OverlapPoint(Vector2 point) => (point - WorldCenter).sqrMagnitude <= WorldRadius * WorldRadius;
+}
+public sealed class CircleCollider2D : Collider2D { public float radius = 0.5f; internal override float LocalRadius => radius; }
+// Treated as a circle of half its diagonal.
+public sealed class BoxCollider2D : Collider2D { public Vector2 size = Vector2.one; internal override float LocalRadius => size.magnitude / 2; }
+
+public struct RaycastHit2D
+{
+	public Collider2D collider;
+	public Vector2 point, normal;
+	public Transform transform => collider != null ? collider.transform : null;
+	public static implicit operator bool(RaycastHit2D hit) => hit.collider != null;
+}
+
+
+public static class Physics2D
+{
+	public static Vector2 gravity = new(0, -9.81f);
+	static HashSet<long> touching = new();
+
+	static bool Usable(Behaviour c) => !c.dead && c.enabled && c.go.activeInHierarchy;
+
+	// A point test: the first enabled 2D collider whose circle holds origin and whose layer is in the mask.
+	public static RaycastHit2D Raycast(Vector2 origin, Vector2 direction, float distance = float.PositiveInfinity, int layerMask = -1)
+	{
+		foreach (Component c in Engine.colliders.ToArray())
+			if (c is Collider2D col && Usable(col) && (layerMask & (1 << col.go.layer)) != 0 && col.OverlapPoint(origin))
+				return new RaycastHit2D { collider = col, point = origin, normal = -direction.normalized };
+		return new();
+	}
+
+	// Sends OnTriggerEnter2D / OnTriggerEnter when a pair with a trigger starts to overlap.
+	internal static void CheckTriggers()
+	{
+		var now = new HashSet<long>();
+		var list = Engine.colliders.FindAll(c => Usable((Behaviour)c));
+		var enters = new List<KeyValuePair<Component, Component>>();
+		for (int i = 0; i < list.Count; i++)
+			for (int j = i + 1; j < list.Count; j++)
+			{
+				Component a = list[i], b = list[j];
+				if (a.go == b.go || !Overlap(a, b)) continue;
+				Component body = Body(a);
+				if (body != null && body == Body(b)) continue;   // colliders of one body never meet
+				long key = a.id < b.id ? ((long)a.id << 32) | (uint)b.id : ((long)b.id << 32) | (uint)a.id;
+				now.Add(key);
+				if (!touching.Contains(key)) enters.Add(new KeyValuePair<Component, Component>(a, b));
+			}
+		touching = now;
+		foreach (var p in enters)
+		{
+			string msg = p.Key is Collider2D ? "OnTriggerEnter2D" : "OnTriggerEnter";
+			if (!p.Key.dead && !p.Value.dead) Engine.SendToObject(p.Key.go, msg, p.Value);
+			if (!p.Key.dead && !p.Value.dead) Engine.SendToObject(p.Value.go, msg, p.Key);
+		}
+	}
+
+	static Component Body(Component c) => c is Collider2D ? c.GetComponentInParent<Rigidbody2D>(true) : c.GetComponentInParent<Rigidbody>(true);
+
+	static bool Overlap(Component a, Component b)
+	{
+		if (a is Collider2D a2 && b is Collider2D b2)
+		{
+			if (!a2.isTrigger && !b2.isTrigger) return false;
+			float r = a2.WorldRadius + b2.WorldRadius;
+			return (a2.WorldCenter - b2.WorldCenter).sqrMagnitude <= r * r;
+		}
+		if (a is Collider a3 && b is Collider b3)
+		{
+			if (!a3.isTrigger && !b3.isTrigger) return false;
+			float r = a3.WorldRadius + b3.WorldRadius;
+			return (a3.WorldCenter - b3.WorldCenter).sqrMagnitude <= r * r;
+		}
+		return false;
+	}
+
+	internal static void ResetState() { touching.Clear(); gravity = new Vector2(0, -9.81f); }
+}
