@@ -21,7 +21,7 @@ public class BD : MonoBehaviour
     }
 
     public static NBGameState GameState = NBGameState.gsPause;
-    public static NBSaveData SAVING = null; //存档
+    public static NBSaving SAVING = null; //存档
     public static BDLevel LEVEL = null;     // 关卡
     public static BDTip TIP = null;         // 提示
     public static BDBubbleAdd BBADDER = null;// 添加泡泡的发射器
@@ -183,7 +183,7 @@ public class BD : MonoBehaviour
         else
         {
             Debug.LogError("游戏数据控制器丢失");
-            SAVING = GetComponentInChildren<NBSaveData>();
+            SAVING = GetComponentInChildren<NBSaving>();
             LEVEL = GetComponentInChildren<BDLevel>();
             TIP = GetComponentInChildren<BDTip>();
         }

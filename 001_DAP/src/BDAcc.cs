@@ -101,7 +101,7 @@ public class BDAcc : MonoBehaviour
             // lines.
             string _infoStr = NWBase64.Base64Decrypt(_ini["info"]);
             _ini = new NLIni(_infoStr, '\n');
-            INFO = _ini.DeSerial<BIAccountInfo>();
+            INFO = NLSerialer.DeSerial<BIAccountInfo>(_ini);
 
             string _items = INFO.bag;
             BAG = BDItemGroup.CreateFromStr(_items, ';');

@@ -1,40 +1,6 @@
 using System;
 using UnityEngine;
 
-/// <summary>
-/// Flag values: Diamond, Coin, Card and Ability each include no Currence bit, so Typeof(itCurrence)
-/// is only true for itCurrence itself.
-/// </summary>
-public enum BDItemType
-{
-    itNone           = (0),
-    itCurrence       = 1 << 2,
-    itDiamond        = itCurrence << 1,
-    itCoin           = itCurrence << 2,
-    itCard           = itCurrence << 3,
-    itAbility        = itCurrence << 4,
-    itEffect         = itAbility << 1,
-    itFuncational    = itAbility << 2,
-    /// <summary>
-    /// itALL is the previous member plus one (itFuncational + 1), not the union of all flags.
-    /// </summary>
-    itALL,
-
-}
-
-public enum BDItemIdentity
-{
-    iiNone          = (0),
-    iiPersonal      = 1 << 1,
-    iiColonel       = iiPersonal << 1,
-    iiMember        = iiColonel << 1,
-    /// <summary>
-    /// iiALL is iiMember + 1, which shares no bit with Personal or Colonel.
-    /// </summary>
-    iiALL,
-}
-
-
 [Serializable]
 public class BDItemInfo : IFRoot
 {

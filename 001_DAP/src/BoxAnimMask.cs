@@ -32,7 +32,7 @@ public class BoxAnimMask : MonoBehaviour {
         iconPool = new Dictionary<int, GameObject>();
     }
 	
-    public void ShowItemYouGot(float _time, float _delay, params NBItem[] _items) {
+    public void ShowItemYouGot(float _time, float _delay, params BDItem[] _items) {
         if(_items != null) {
             for (int i = 0; i < _items.Length; i++) {
                 // Two rewards with the same id share one pooled icon, which shows the later count.

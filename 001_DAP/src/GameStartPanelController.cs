@@ -1,5 +1,4 @@
 using UnityEngine;
-using NL.Dynamic;
 using DG.Tweening;
 using UnityEngine.SceneManagement;
 

@@ -96,6 +96,7 @@ public class GuideController : ISingleton<GuideController> {
         ISingleton<GuideGravityCtrll>.Instance.Init();
         // Stored progress defaults to 1 when no value has been saved yet.
         guideLevel = PlayerPrefs.GetInt("GuideLevel",1);
+        StartGuide(guideLevel);
     }
 
     /// <summary>

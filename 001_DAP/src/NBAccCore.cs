@@ -71,7 +71,7 @@ public class NBAcc : MonoBehaviour
     /// <summary>
     /// 物品背包
     /// </summary>
-    public NBItemGroup BAG;
+    public BDItemGroup BAG;
     /// <summary>
     /// 宝箱背包
     /// </summary>
@@ -151,11 +151,11 @@ public class NBAcc : MonoBehaviour
             
         if (__RESULT.Success && !string.IsNullOrEmpty(__RESULT.ResultText) && __RESULT.ResultText.Length > 2)
         {
-            NLIni ini = new NLIni(__RESULT.ResultText);
-            ini = new NLIni(NWBase64.Base64Decrypt(ini["info"]));
-            INFO = ini.DeSerial<NBAccountInfo>();
+            NLIni ini = new NLIni(__RESULT.ResultText, '\n');
+            ini = new NLIni(NWBase64.Base64Decrypt(ini["info"]), '\n');
+            INFO = NLSerialer.DeSerial<NBAccountInfo>(ini);
             string bag = INFO.bag;
-            BAG = NBItemGroup.CreateFromStr(bag);
+            BAG = BDItemGroup.CreateFromStr(bag);
             string boxbag = INFO.boxbag;
             BOXBAG = NBBoxGroup.CreateByString(boxbag);
             _ERR = "Success";

@@ -18,7 +18,7 @@ public class NBChallengeController : MonoBehaviour
     private ChallengeInfo info;
     public bool correctNet;
     public static NBSaving SAVING;
-    public static NBBubbleManager BMANAGER;
+    public static BubbleManager BMANAGER;
     public static BDInput INPUT;
     public NBState state = NBState.nbsPaused;
     public static NBChallengeController Instance;
@@ -119,7 +119,7 @@ public class NBChallengeController : MonoBehaviour
     void ResetGame()
     {
         state = NBState.nbsPaused;
-        NBBubbleManager.Instance.isCanClick = false;
+        BubbleManager.Instance.isCanClick = false;
         UIController.challengePlayUi.ResetUI();
         UIController.challengePauseUi.ResetUI();
         UIController.challengeSuccessUi.ResetUI();
@@ -142,7 +142,7 @@ public class NBChallengeController : MonoBehaviour
         yield return new WaitForSeconds(2f);
         // Clicks are enabled before the state turns to gaming, so the timer only starts counting
         // after the opening delays.
-        NBBubbleManager.Instance.isCanClick = true;
+        BubbleManager.Instance.isCanClick = true;
 
         state = NBState.nbsGamming;
     }
@@ -260,12 +260,12 @@ public class NBChallengeController : MonoBehaviour
         // The first batch holds at most 100 bubbles, with no spawn delay.
         if (info.maxBubbleCount < 100)
         {
-            NBBubbleManager.Instance.FreshBubble(m_allBubbleID, 0, info.maxBubbleCount, 0f);
+            BubbleManager.Instance.FreshBubble(m_allBubbleID, 0, info.maxBubbleCount, 0f);
             m_currentFreshBubbleIndex = info.maxBubbleCount;
         }
         else
         {
-            NBBubbleManager.Instance.FreshBubble(m_allBubbleID, 0, 100, 0f);
+            BubbleManager.Instance.FreshBubble(m_allBubbleID, 0, 100, 0f);
             m_currentFreshBubbleIndex = 100;
         }
     }
@@ -276,12 +276,12 @@ public class NBChallengeController : MonoBehaviour
     /// </summary>
     void FreshBubble()
     {
-        int currentBubbleNumbers = NBBubbleManager.Instance.bubbleList.Count;
+        int currentBubbleNumbers = BubbleManager.Instance.bubbleList.Count;
         if (currentBubbleNumbers > 40)
         {
             return;
         }
-        if (m_currentFreshBubbleIndex >= info.maxBubbleCount || NBBubbleManager.Instance.isFresh)
+        if (m_currentFreshBubbleIndex >= info.maxBubbleCount || BubbleManager.Instance.isFreshing)
         {
             return;
         }
@@ -290,7 +290,7 @@ public class NBChallengeController : MonoBehaviour
         int mlnumber = info.maxBubbleCount - m_currentFreshBubbleIndex;
         if (between > mlnumber)
             between = mlnumber;
-        NBBubbleManager.Instance.FreshBubble(m_allBubbleID, m_currentFreshBubbleIndex, between, 0.5f);
+        BubbleManager.Instance.FreshBubble(m_allBubbleID, m_currentFreshBubbleIndex, between, 0.5f);
         m_currentFreshBubbleIndex += between;
     }
 

@@ -12,7 +12,7 @@ public class NBGameDataController : MonoBehaviour
     public ChallengeInfo challengInfo;
     public ChallengeData[] challengData;
     public static NBGameDataController Instance;
-    public static NBItemGroup ItemBag { get { return Instance.saveData.bag; } }
+    public static BDItemGroup ItemBag { get { return Instance.saveData.bag; } }
     public static NBBoxGroup BoxBag { get { return Instance.saveData.boxBag; } }
     public string challengeInfoFile;
 
@@ -56,7 +56,7 @@ public class NBGameDataController : MonoBehaviour
         }
     }
 
-    public static void Save(UnityAction _onStart,UnityAction _onFinish)
+    public static void Save(UnityAction _onStart = null, UnityAction _onFinish = null)
     {
         if (Instance.correctNet)
             Instance.saveData.Save(_onStart);

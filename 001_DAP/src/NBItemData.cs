@@ -104,9 +104,3 @@ public class NBItemData : BCInfo<NBItemInfo>
     }
 }
 
-public enum NBItemType
-{
-    itBubbleItem,
-    itBubbleFragment,
-    itBackFragment
-}

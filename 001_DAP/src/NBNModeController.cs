@@ -15,7 +15,7 @@ public class NBNModeController : MonoBehaviour
     }
 
     public static NBGameState GameState;
-    public static NBSaveData SAVING;
+    public static NBSaving SAVING;
     public static BDLevel LEVEL;
     public static BDTip TIP;
     public static BDBubbleAdd BBADDER;
@@ -142,7 +142,7 @@ public class NBNModeController : MonoBehaviour
         else
         {
             Debug.LogError("游戏数据控制器丢失");
-            SAVING = GetComponentInChildren<NBSaveData>();
+            SAVING = GetComponentInChildren<NBSaving>();
             LEVEL = GetComponentInChildren<BDLevel>();
             TIP = GetComponentInChildren<BDTip>();
         }

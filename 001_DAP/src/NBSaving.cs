@@ -22,7 +22,7 @@ public class NBSaving : MonoBehaviour
     public int YYCount;
     public int Coin;
     public int AllENQ;
-    public NBItemGroup bag;
+    public BDItemGroup bag;
     public NBBoxGroup boxBag;
 
     private UnityAction mOnLoadFinished;
@@ -135,7 +135,7 @@ public class NBSaving : MonoBehaviour
         this._Highest = PlayerPrefs.GetInt("NBHigh", 0);
         this.NBClick = PlayerPrefs.GetInt("NBClick", 0);
 
-        bag = NBItemGroup.CreateFromStr(PlayerPrefs.GetString("NBBag", string.Empty), ';');
+        bag = BDItemGroup.CreateFromStr(PlayerPrefs.GetString("NBBag", string.Empty), ';');
         boxBag = NBBoxGroup.CreateByString(PlayerPrefs.GetString("NBBoxBag", string.Empty));
         loadFinish = true;
     }
@@ -153,7 +153,7 @@ public class NBSaving : MonoBehaviour
         return this;
     }
 
-    public void AddBag(NBItemGroup _items)
+    public void AddBag(BDItemGroup _items)
     {
         bag.AddItem(_items);
     }
@@ -215,5 +215,43 @@ public class NBSaving : MonoBehaviour
         // Deletes every PlayerPrefs key, not only this class's keys.
         PlayerPrefs.DeleteAll();
         PlayerPrefs.Save();
+    }
+
+    /// <summary>
+    /// Loads from the account when the data controller is online, otherwise from PlayerPrefs.
+    /// </summary>
+    public void Load()
+    {
+        if (Online)
+            LoadWeb(null);
+        else
+            LocalLoad();
+    }
+
+    public void Save()
+    {
+        if (Online)
+            Save((UnityAction)null);
+        else
+            LocalSave();
+    }
+
+    /// <summary>
+    /// A new game from level 1; coins and bags are kept.
+    /// </summary>
+    public void RestartGame()
+    {
+        Level = 1;
+        Score = 0;
+        Save();
+    }
+
+    bool Online
+    {
+        get
+        {
+            NBGameDataController ctl = GetComponent<NBGameDataController>();
+            return ctl != null && ctl.correctNet;
+        }
     }
 }

@@ -361,7 +361,7 @@ public class NBTreasureBoxItem : MonoBehaviour {
 
     IEnumerator OpenBoxAnim() {
         // Stays empty when no data controller exists, so the reward window then shows no items.
-        NBItem[] rewardItems = new NBItem[0];
+        BDItem[] rewardItems = new BDItem[0];
         if (NBGameDataController.Instance != null) {
             // Rewards are granted and the box is removed from the data before the animation, so
             // neither depends on the animation finishing.
@@ -469,16 +469,16 @@ public static class NBUseItem {
         // BubbleManager takes precedence when both managers exist.
         if (BubbleManager.Instance != null) {
             BubbleManager.Instance.CleanAllBubble();
-        } else if (NBBubbleManager.Instance != null) {
-            NBBubbleManager.Instance.CleanAllBubble();
+        } else if (BubbleManager.Instance != null) {
+            BubbleManager.Instance.CleanAllBubble();
         }
     }
 
     private static void UseItemRefreshAll() {
         if (BubbleManager.Instance != null) {
             BubbleManager.Instance.ReFreshAll(0, null);
-        } else if (NBBubbleManager.Instance != null) {
-            NBBubbleManager.Instance.FreshAll(null);
+        } else if (BubbleManager.Instance != null) {
+            BubbleManager.Instance.ReFreshAll(0, null);
         }
     }
 }

@@ -1,7 +1,6 @@
 using UnityEngine;
 using System.Collections.Generic;
 using UnityEngine.UI;
-using NL.Dynamic;
 
 public class PlayBagUiController : MonoBehaviour {
     public GameObject firstTab;
@@ -49,7 +48,7 @@ public class PlayBagUiController : MonoBehaviour {
 
     public void UpdateItemBag() {
         // Entries are only added or updated here, so an id that left the bag keeps its old view.
-        NBItem[] itemsQuote = NBGameDataController.ItemBag.AsArry;
+        BDItem[] itemsQuote = NBGameDataController.ItemBag.AsArry;
         for (int i = 0; i < itemsQuote.Length; i++) {
             if (bubbleItemGroup.ContainsKey(itemsQuote[i].itemid)) {
                 bubbleItemGroup[itemsQuote[i].itemid].Count = itemsQuote[i].count;
@@ -66,7 +65,7 @@ public class PlayBagUiController : MonoBehaviour {
         }
     }
 
-    public void UpdateBubbleItem(NBItem _item) {
+    public void UpdateBubbleItem(BDItem _item) {
         if (bubbleItemGroup.ContainsKey(_item.itemid)) {
             bubbleItemGroup[_item.itemid].Count = _item.count;
         }
@@ -124,7 +123,7 @@ public class PlayBagUiController : MonoBehaviour {
     /// 修改内存中的存档，并保存本地存档。
     /// </summary>
     /// <param name="_items"></param>
-    public void AddItem(params NBItem[] _items) {
+    public void AddItem(params BDItem[] _items) {
         // Items are added one at a time and saved once at the end.
         if (_items == null) {
             return;

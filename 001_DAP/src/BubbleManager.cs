@@ -1,0 +1,449 @@
+using System.Collections;
+using System.Collections.Generic;
+using UnityEngine;
+using UnityEngine.Events;
+
+/// <summary>
+/// Owns the board: spawns bubbles, lets them fall and settle under Physics2D.gravity between the
+/// screen's walls, finds the linked same bubbles of a tapped one and clears them for their score.
+/// </summary>
+public class BubbleManager : MonoBehaviour
+{
+    public static BubbleManager Instance;
+
+    /// <summary>
+    /// Prefabs by kind, the tens of the bubble ID: 0 normal, 1 stone, 2 special.
+    /// </summary>
+    public BubbleUnit[] bubblePrefabs;
+    public BDScoreTip scoreTip;
+    public int initCount = 50;
+
+    public List<BubbleUnit> bubbleList = new List<BubbleUnit>();
+    public bool isCanClick = false;
+    public int score = 0;
+
+    private Queue<int> mSpawn = new Queue<int>();
+    private int mWaiting = 0;
+    private bool mCleaning = false;
+    private bool mRefreshing = false;
+
+    public int BubbleCount
+    {
+        get { return bubbleList.Count; }
+    }
+
+    public bool IsCleaning
+    {
+        get { return mCleaning; }
+    }
+
+    /// <summary>
+    /// True while bubbles are waiting to be spawned or recoloured.
+    /// </summary>
+    public bool isFreshing
+    {
+        get { return mSpawn.Count > 0 || mWaiting > 0 || mRefreshing; }
+    }
+
+    private void Awake()
+    {
+        Instance = this;
+    }
+
+    private void FixedUpdate()
+    {
+        // One new bubble a step, dropped from the spawn line.
+        if (mSpawn.Count > 0 && !mCleaning)
+        {
+            Spawn(mSpawn.Dequeue(), BornPos());
+        }
+        Settle(Time.fixedDeltaTime);
+    }
+
+    #region Spawning
+
+    public void InitGame()
+    {
+        AddBubble(initCount);
+    }
+
+    public void AddBubble(int _count)
+    {
+        for (int i = 0; i < _count; i++)
+        {
+            mSpawn.Enqueue(RandomID());
+        }
+    }
+
+    /// <summary>
+    /// Empties the board at once and puts these bubbles on it: stacked in rows of three from the
+    /// floor when sorted, otherwise dropped one by one.
+    /// </summary>
+    public void Fresh(int[] _ids, bool _sorted)
+    {
+        RemoveAll();
+        if (!_sorted)
+        {
+            for (int i = 0; i < _ids.Length; i++)
+            {
+                mSpawn.Enqueue(_ids[i]);
+            }
+            return;
+        }
+        Rect walls = Walls();
+        for (int i = 0; i < _ids.Length; i++)
+        {
+            float d = 2f * Radius(bubblePrefabs[0]);
+            Spawn(_ids[i], new Vector3((i % 3 - 1) * d, walls.yMin + d * (0.5f + i / 3), 0));
+        }
+    }
+
+    public void Fresh(int _count, bool _sorted)
+    {
+        int[] ids = new int[_count];
+        for (int i = 0; i < _count; i++)
+        {
+            ids[i] = RandomID();
+        }
+        Fresh(ids, _sorted);
+    }
+
+    /// <summary>
+    /// Drops _count bubbles of _ids from _start on, after _delay seconds.
+    /// </summary>
+    public void FreshBubble(int[] _ids, int _start, int _count, float _delay)
+    {
+        int[] ids = new int[Mathf.Max(0, Mathf.Min(_count, _ids.Length - _start))];
+        System.Array.Copy(_ids, _start, ids, 0, ids.Length);
+        mWaiting++;
+        StartCoroutine(FreshLater(ids, _delay));
+    }
+
+    IEnumerator FreshLater(int[] _ids, float _delay)
+    {
+        yield return new WaitForSeconds(_delay);
+        for (int i = 0; i < _ids.Length; i++)
+        {
+            mSpawn.Enqueue(_ids[i]);
+        }
+        mWaiting--;
+    }
+
+    /// <summary>
+    /// Gives every normal bubble a new random colour.
+    /// </summary>
+    public void ReFreshAll(float _delay, UnityAction _onFinish)
+    {
+        StartCoroutine(ReFreshing(_delay, _onFinish));
+    }
+
+    IEnumerator ReFreshing(float _delay, UnityAction _onFinish)
+    {
+        mRefreshing = true;
+        yield return new WaitForSeconds(_delay);
+        foreach (BubbleUnit bubble in bubbleList)
+        {
+            if (bubble.BType == 0)
+            {
+                bubble.SetData(RandomID());
+            }
+        }
+        yield return new WaitForSeconds(0.5f);
+        mRefreshing = false;
+        if (_onFinish != null)
+        {
+            _onFinish();
+        }
+    }
+
+    BubbleUnit Spawn(int _id, Vector3 _pos)
+    {
+        int kind = Mathf.Clamp(_id / 10, 0, bubblePrefabs.Length - 1);
+        BubbleUnit bubble = Instantiate(bubblePrefabs[kind], transform);
+        bubble.transform.position = _pos;
+        bubble.gameObject.SetActive(true);
+        bubble.SetData(_id);
+        bubbleList.Add(bubble);
+        return bubble;
+    }
+
+    /// <summary>
+    /// Normal bubbles take the colours 1 to 5, as the challenge's filler does.
+    /// </summary>
+    static int RandomID()
+    {
+        return Random.Range(1, 6);
+    }
+
+    static Vector3 BornPos()
+    {
+        if (BD.Instance != null)
+            return BD.BubbleBornPos;
+        if (NBChallengeController.Instance != null)
+            return NBChallengeController.BubbleBornPos;
+        return new Vector3(Random.Range(-220, 220), 250, 0);
+    }
+
+    #endregion
+
+    #region Clearing
+
+    /// <summary>
+    /// A tapped bubble clears with its linked same bubbles when there are at least
+    /// BBubble.CleanLinks of them; a special bubble bursts on its own.
+    /// </summary>
+    public void Clean(BubbleUnit _bubble)
+    {
+        if (_bubble == null || !bubbleList.Contains(_bubble))
+            return;
+
+        SpecialBubbleUnit special = _bubble as SpecialBubbleUnit;
+        if (special != null)
+        {
+            special.Burst();
+            return;
+        }
+
+        List<BubbleUnit> links = GetLinkBubble(_bubble);
+        if (links.Count < BBubble.CleanLinks)
+            return;
+
+        // Stones touching the group take a hit each and break at no hits left.
+        foreach (BubbleUnit bubble in bubbleList.ToArray())
+        {
+            if (bubble is StoneBubbleUnit && Touching(bubble, links))
+            {
+                bubble.ReduceHitCount();
+                if (bubble.hitCount <= 0)
+                    links.Add(bubble);
+            }
+        }
+        AudioManager.Instance.PlayBubble();
+        Pop(links);
+    }
+
+    /// <summary>
+    /// Clears one bubble hit by an effect; a stone only takes a hit until it breaks.
+    /// </summary>
+    public void CleanOne(BubbleUnit _bubble)
+    {
+        if (_bubble == null || !bubbleList.Contains(_bubble))
+            return;
+        if (_bubble is StoneBubbleUnit)
+        {
+            _bubble.ReduceHitCount();
+            if (_bubble.hitCount > 0)
+                return;
+        }
+        Pop(new List<BubbleUnit> { _bubble });
+    }
+
+    /// <summary>
+    /// The bubble and every same bubble reached from it through touching same bubbles. Stones and
+    /// special bubbles link to nothing.
+    /// </summary>
+    public List<BubbleUnit> GetLinkBubble(BubbleUnit _bubble)
+    {
+        List<BubbleUnit> links = new List<BubbleUnit>();
+        if (_bubble == null)
+            return links;
+        links.Add(_bubble);
+        if (!Linkable(_bubble))
+            return links;
+        for (int i = 0; i < links.Count; i++)
+        {
+            foreach (BubbleUnit other in bubbleList)
+            {
+                if (!links.Contains(other) && Linkable(other) && links[i].SameWith(other) && Touch(links[i], other))
+                {
+                    links.Add(other);
+                }
+            }
+        }
+        return links;
+    }
+
+    /// <summary>
+    /// Item: clears every bubble on the board for its score.
+    /// </summary>
+    public void CleanAllBubble()
+    {
+        mSpawn.Clear();
+        StartCoroutine(Cleaning(true));
+    }
+
+    /// <summary>
+    /// Empties the board over a few frames without score.
+    /// </summary>
+    public void CleanGame()
+    {
+        mSpawn.Clear();
+        StartCoroutine(Cleaning(false));
+    }
+
+    IEnumerator Cleaning(bool _score)
+    {
+        mCleaning = true;
+        while (bubbleList.Count > 0)
+        {
+            List<BubbleUnit> some = bubbleList.GetRange(0, Mathf.Min(8, bubbleList.Count));
+            if (_score)
+                Pop(some);
+            else
+                Remove(some);
+            yield return null;
+        }
+        mCleaning = false;
+    }
+
+    void RemoveAll()
+    {
+        mSpawn.Clear();
+        Remove(new List<BubbleUnit>(bubbleList));
+    }
+
+    void Remove(List<BubbleUnit> _bubbles)
+    {
+        foreach (BubbleUnit bubble in _bubbles)
+        {
+            bubbleList.Remove(bubble);
+            Destroy(bubble.gameObject);
+        }
+    }
+
+    /// <summary>
+    /// Clears the bubbles and scores them: to the board, the level and the challenge's counts.
+    /// </summary>
+    void Pop(List<BubbleUnit> _bubbles)
+    {
+        int gained = 0;
+        foreach (BubbleUnit bubble in _bubbles)
+        {
+            gained += bubble.SingleScore;
+            if (NBChallengeController.Instance != null)
+            {
+                // Challenge bubble IDs are the target type plus one.
+                NBChallengeController.Instance.SetCurrentBubbleCount(bubble.ID - 1);
+            }
+        }
+        score += gained;
+        if (BD.Instance != null)
+        {
+            BD.Instance.CurrentScore += gained;
+        }
+        if (scoreTip != null && _bubbles.Count > 0)
+        {
+            BDScoreTip tip = Instantiate(scoreTip, transform);
+            tip.transform.position = _bubbles[0].transform.position;
+            tip.gameObject.SetActive(true);
+            tip.Score = gained;
+            Destroy(tip.gameObject, 1f);
+        }
+        Remove(_bubbles);
+    }
+
+    static bool Linkable(BubbleUnit _bubble)
+    {
+        return !(_bubble is StoneBubbleUnit) && !(_bubble is SpecialBubbleUnit);
+    }
+
+    static float Radius(BubbleUnit _bubble)
+    {
+        if (_bubble.bubCollider == null)
+            return 28f;
+        return _bubble.bubCollider.radius * Mathf.Abs(_bubble.transform.lossyScale.x);
+    }
+
+    /// <summary>
+    /// Touching, with a little room for bubbles resting on each other.
+    /// </summary>
+    static bool Touch(BubbleUnit _a, BubbleUnit _b)
+    {
+        float reach = (Radius(_a) + Radius(_b)) * 1.08f;
+        return (_a.transform.position - _b.transform.position).sqrMagnitude <= reach * reach;
+    }
+
+    static bool Touching(BubbleUnit _bubble, List<BubbleUnit> _group)
+    {
+        foreach (BubbleUnit other in _group)
+        {
+            if (Touch(_bubble, other))
+                return true;
+        }
+        return false;
+    }
+
+    #endregion
+
+    #region Settling
+
+    /// <summary>
+    /// The walls stand 5 units inside the screen's sides, where ContectEdge puts them.
+    /// </summary>
+    static Rect Walls()
+    {
+        Camera cam = Camera.main;
+        if (cam == null)
+            return Rect.MinMaxRect(-235, -400, 235, 400);
+        Vector3 lb = cam.ScreenToWorldPoint(Vector3.zero);
+        Vector3 rt = cam.ScreenToWorldPoint(new Vector3(Screen.width, Screen.height, 0));
+        return Rect.MinMaxRect(lb.x + 5, lb.y, rt.x - 5, rt.y);
+    }
+
+    /// <summary>
+    /// One step of falling and settling: each bubble moves by its velocity and the gravity, then
+    /// overlaps and walls push it back a few times, and the move made becomes its velocity.
+    /// </summary>
+    void Settle(float _dt)
+    {
+        int n = bubbleList.Count;
+        if (n == 0)
+            return;
+        Rect walls = Walls();
+        Vector2 g = Physics2D.gravity;
+        Vector2[] p = new Vector2[n];
+        Vector2[] o = new Vector2[n];
+        float[] r = new float[n];
+        Rigidbody2D[] body = new Rigidbody2D[n];
+        for (int i = 0; i < n; i++)
+        {
+            body[i] = bubbleList[i].GetComponent<Rigidbody2D>();
+            o[i] = bubbleList[i].transform.position;
+            r[i] = Radius(bubbleList[i]);
+            Vector2 v = (body[i] != null ? body[i].velocity : Vector2.zero) + g * _dt;
+            p[i] = o[i] + v * _dt;
+        }
+        for (int it = 0; it < 6; it++)
+        {
+            for (int i = 0; i < n; i++)
+            {
+                for (int j = i + 1; j < n; j++)
+                {
+                    Vector2 d = p[j] - p[i];
+                    float min = r[i] + r[j];
+                    float dd = d.sqrMagnitude;
+                    if (dd >= min * min)
+                        continue;
+                    float dist = Mathf.Sqrt(dd);
+                    Vector2 push = (dist > 0.001f ? d / dist : Vector2.right) * ((min - dist) * 0.5f);
+                    p[i] -= push;
+                    p[j] += push;
+                }
+            }
+            for (int i = 0; i < n; i++)
+            {
+                p[i].x = Mathf.Clamp(p[i].x, walls.xMin + r[i], walls.xMax - r[i]);
+                p[i].y = Mathf.Clamp(p[i].y, walls.yMin + r[i], walls.yMax - r[i]);
+            }
+        }
+        for (int i = 0; i < n; i++)
+        {
+            Vector2 v = Vector2.ClampMagnitude((p[i] - o[i]) / _dt * 0.98f, 1200f);
+            if (body[i] != null)
+                body[i].velocity = v;
+            bubbleList[i].transform.position = new Vector3(p[i].x, p[i].y, 0);
+        }
+    }
+
+    #endregion
+}

@@ -1,0 +1,6 @@
+/// <summary>
+/// A message handed to an INerve.
+/// </summary>
+public class NNInfo
+{
+}
