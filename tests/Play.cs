@@ -1,0 +1,31 @@
+using System.IO;
+using Player;
+using Xunit;
+
+// The engine is one per process: game tests run one at a time.
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+/// <summary>
+/// Starts the game on a scene as the player program does, with a fresh prefs file.
+/// </summary>
+public static class Play
+{
+    public static Settings Start(string _scene, string _prefs = null)
+    {
+        Settings settings = new Settings();
+        settings.PrefsFile = Path.Combine(Directory.CreateTempSubdirectory().FullName, "test.prefs");
+        if (_prefs != null)
+            File.WriteAllText(settings.PrefsFile, _prefs);
+        Game.Start(_scene, settings, null);
+        return settings;
+    }
+
+    /// <summary>
+    /// Runs script lines, one per string.
+    /// </summary>
+    public static void Do(params string[] _lines)
+    {
+        foreach (string line in _lines)
+            Game.Exec(line);
+    }
+}
