@@ -16,6 +16,7 @@ namespace Player
             EngineHost.RegisterScene("sc_Level", LevelScene.Build);
             EngineHost.RegisterScene("sc_Challenge", ChallengeScene.Build);
             EngineHost.RegisterScene("sc_Guide", GuideScene.Build);
+            EngineHost.RegisterScene("Combat", CombatScene.Build);
         }
 
         /// <summary>
