@@ -22,7 +22,7 @@ public class GameStartPanelController : MonoBehaviour {
 
     #region Class Method
     public void OnClickNormalGameBtn() {
-        SceneManager.LoadScene("sc_Level");
+        NBSceneLoader.Instance.LoadScene("sc_Level", () => { return BD.Instance != null; }, () => { BD.Instance.LevelStart(); });
     }
 
     public void OnClickChallengGameBtn() {
