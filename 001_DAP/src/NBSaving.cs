@@ -215,6 +215,7 @@ public class NBSaving : MonoBehaviour
         // Deletes every PlayerPrefs key, not only this class's keys.
         PlayerPrefs.DeleteAll();
         PlayerPrefs.Save();
+        LocalLoad();
     }
 
     /// <summary>
