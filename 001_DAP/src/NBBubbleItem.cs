@@ -38,6 +38,7 @@ public class NBBubbleItem : MonoBehaviour
         NBItemInfo info = NBItemData.s_Instance.GetItemInfoById(id.ToString());
         if (info != null)
         {
+            name = "item " + info.name;
             nameTxt.text = info.name;
             icon.sprite = NBItemData.GetItemSprite(info.mainIcon);
         }

@@ -56,17 +56,22 @@ public class NBItemBoxControll : ISingleton<NBItemBoxControll>
                 return;
             }
             GameData.SaveData.Save();
-            foreach (NBBubbleItem item in mItems)
-            {
-                if (item.id == id)
-                {
-                    item.Count = bag.GetItemCount(id);
-                }
-            }
+            UpdateCounts();
         }
         BubbleManager.Instance.isCanClick = false;
         NBUseItem.Use(_id);
         StartCoroutine(WaitUsed());
+    }
+
+    /// <summary>
+    /// Shows the bag's counts, after a use or a purchase.
+    /// </summary>
+    public void UpdateCounts()
+    {
+        foreach (NBBubbleItem item in mItems)
+        {
+            item.Count = GameData.SaveData.bag.GetItemCount(item.id);
+        }
     }
 
     /// <summary>
