@@ -97,6 +97,24 @@ internal static class Engine
 			if (c is MonoBehaviour m && !m.dead && m.awoken && go.activeInHierarchy) Send(m, msg, args);
 	}
 
+	// As the EventSystem does on a press: OnPointerDown to the enabled handlers of the first object, from the
+	// tapped one up its parents, that has any.
+	static void PointerDown(GameObject go)
+	{
+		for (Transform t = go.transform; t != null; t = t.parent)
+		{
+			bool found = false;
+			foreach (Component c in t.gameObject.comps.ToArray())
+			{
+				if (!(c is EventSystems.IPointerDownHandler h) || !(c is Behaviour b) || !b.isActiveAndEnabled) continue;
+				found = true;
+				try { h.OnPointerDown(new EventSystems.PointerEventData(null) { position = Input.mousePosition }); }
+				catch (Exception e) { Debug.LogException(e); }
+			}
+			if (found) return;
+		}
+	}
+
 	static void ForEachLive(string msg)
 	{
 		foreach (MonoBehaviour m in monos.ToArray())
@@ -305,7 +323,7 @@ internal static class Engine
 		RunStarts();
 		ForEachLive("FixedUpdate");
 		Physics2D.CheckTriggers();
-		foreach (GameObject g in Input.taps) if (!Object.IsNull(g) && g.activeInHierarchy) SendToObject(g, "OnMouseDown");
+		foreach (GameObject g in Input.taps) if (!Object.IsNull(g) && g.activeInHierarchy) { SendToObject(g, "OnMouseDown"); PointerDown(g); }
 		Input.taps.Clear();
 		ForEachLive("Update");
 		RunInvokes();

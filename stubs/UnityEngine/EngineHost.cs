@@ -55,7 +55,8 @@ public static class EngineHost
 	public static void SetAcceleration(Vector3 acceleration) => Input.acceleration = acceleration;
 	public static void SetGyroGravity(Vector3 gravity) => Input.gyro.gravity = gravity;
 	public static void SetTouchCount(int count) => Input.touchCount = count;
-	// Next frame: mouse over the object (main camera), button 0 down, OnMouseDown to its scripts if it is active.
+	// Next frame: mouse over the object (main camera), button 0 down, OnMouseDown to its scripts if it is active,
+	// and OnPointerDown to the first pointer-down handler from it up its parents.
 	public static void Tap(GameObject go) => Input.Tap(go);
 	// Sends OnApplicationFocus(focus) to the awoken scripts of active objects.
 	public static void Focus(bool focus)
