@@ -178,7 +178,7 @@ namespace Player
         }
 
         /// <summary>
-        /// The screen as text: the active texts, the buttons, the board and the music.
+        /// The screen as text: the active texts, the buttons, the board, the music and the OnGUI labels.
         /// </summary>
         public static string Screen()
         {
@@ -200,6 +200,8 @@ namespace Player
             if (AudioController.CurrentMusic != null)
                 sb.AppendFormat(CultureInfo.InvariantCulture, "  music: {0} {1} pitch {2}\n", AudioController.CurrentMusic.clipName,
                     AudioController.CurrentMusic.IsPaused ? "paused" : "playing", AudioController.CurrentMusic.pitch);
+            foreach (string label in EngineHost.GuiLabels)
+                sb.AppendLine("  gui: " + label.Trim().Replace("\n", " | "));
             return sb.ToString();
         }
 

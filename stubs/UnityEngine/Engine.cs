@@ -329,6 +329,8 @@ internal static class Engine
 		RunInvokes();
 		RunCoroutines(false);
 		ForEachLive("LateUpdate");
+		GUI.labels.Clear();
+		ForEachLive("OnGUI");
 		RunCoroutines(true);
 		RunDestroys();
 		Action[] now = loads.ToArray();
@@ -343,7 +345,7 @@ internal static class Engine
 		foreach (GameObject r in Roots()) DestroyNow(r);
 		objects.Clear(); monos.Clear(); colliders.Clear(); routines.Clear(); invokes.Clear();
 		destroys.Clear(); loads.Clear(); heldBack.Clear();
-		loading = 0; activeScene = "";
+		loading = 0; activeScene = ""; GUI.labels.Clear();
 		Physics2D.ResetState();
 	}
 

@@ -73,6 +73,9 @@ public static class EngineHost
 		return true;
 	}
 
+	// The texts GUI.Label drew in the last frame's OnGUI, in drawing order.
+	public static IReadOnlyList<string> GuiLabels => GUI.labels;
+
 	// Root objects in creation order, persistent ones included.
 	public static IEnumerable<GameObject> Roots => Engine.Roots();
 }

@@ -97,7 +97,8 @@ public class AndroidJavaProxy
 	public virtual AndroidJavaObject Invoke(string methodName, object[] args) => null;
 }
 
-// IMGUI: OnGUI is never called; these only compile.
+// IMGUI: OnGUI runs once a frame after LateUpdate; the texts of the labels it draws are kept for the host
+// (EngineHost.GuiLabels). Buttons are never pressed.
 public class GUIStyleState { public Texture2D background; public Color textColor = Color.white; }
 public class GUIStyle
 {
@@ -107,8 +108,9 @@ public class GUIStyle
 }
 public static class GUI
 {
-	public static void Label(Rect position, string text) { }
-	public static void Label(Rect position, string text, GUIStyle style) { }
+	internal static readonly List<string> labels = new();
+	public static void Label(Rect position, string text) { if (!string.IsNullOrEmpty(text)) labels.Add(text); }
+	public static void Label(Rect position, string text, GUIStyle style) => Label(position, text);
 	public static bool Button(Rect position, string text) => false;
 	public static bool Button(Rect position, string text, GUIStyle style) => false;
 }
