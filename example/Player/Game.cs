@@ -178,7 +178,7 @@ namespace Player
         }
 
         /// <summary>
-        /// The screen as text: the active texts, the buttons, the board, the music and the OnGUI labels.
+        /// The screen as text: the active texts, the buttons, the board, the walls, the music and the OnGUI labels.
         /// </summary>
         public static string Screen()
         {
@@ -197,6 +197,13 @@ namespace Player
             if (buttons.Count > 0)
                 sb.AppendLine("  buttons: " + string.Join(", ", buttons));
             Board(sb);
+            ContectEdge edge = UnityEngine.Object.FindObjectOfType<ContectEdge>();
+            if (edge != null && Camera.main != null)
+            {
+                Vector3 low = Camera.main.ScreenToWorldPoint(Vector3.zero), high = Camera.main.ScreenToWorldPoint(new Vector3(UnityEngine.Screen.width, UnityEngine.Screen.height, 0));
+                sb.AppendFormat(CultureInfo.InvariantCulture, "  walls: left x {0:0}, right x {1:0}, top y {2:0}, bottom y {3:0} (screen x {4:0}..{5:0}, y {6:0}..{7:0})\n",
+                    edge.leftWall.position.x, edge.rightWall.position.x, edge.topWall.position.y, edge.bottomWall.position.y, low.x, high.x, low.y, high.y);
+            }
             if (AudioController.CurrentMusic != null)
                 sb.AppendFormat(CultureInfo.InvariantCulture, "  music: {0} {1} pitch {2}\n", AudioController.CurrentMusic.clipName,
                     AudioController.CurrentMusic.IsPaused ? "paused" : "playing", AudioController.CurrentMusic.pitch);
