@@ -61,8 +61,7 @@ public class BDUIItemBox : MonoBehaviour
         BDUIItem _find = this[_type];
         if (_find != null)
         {
-            // Raising Count directly does not refresh the label or visibility.
-            _find.Count += _C;
+            _find.Add(_C);
             return _find;
         }
 
