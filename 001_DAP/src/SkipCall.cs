@@ -37,7 +37,7 @@ public class SkipCall : MonoBehaviour {
         // The mask and box are only deactivated in OnComplete, after the 0.3 second tween.
         canClick = false;
 
-        uiBox.transform.DOScale(1, 0.3f).SetEase(Ease.OutBack).OnComplete(() =>
+        uiBox.transform.DOScale(0, 0.3f).SetEase(Ease.OutBack).OnComplete(() =>
         {
             mask.SetActive(false);
             uiBox.SetActive(false);
