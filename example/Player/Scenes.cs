@@ -11,7 +11,7 @@ namespace Player
     {
         public static void Register()
         {
-            EngineHost.RegisterScene("GameData", () => GameData());
+            EngineHost.RegisterScene("GameData", () => { GameData(); Audio(); });
             EngineHost.RegisterScene("MainScene", MainScene.Build);
             EngineHost.RegisterScene("sc_Level", LevelScene.Build);
             EngineHost.RegisterScene("sc_Challenge", ChallengeScene.Build);
@@ -37,6 +37,7 @@ namespace Player
             }
 
             GameObject data = Obj("GameData");
+            sGameData = data;
             data.tag = "GameData";
             NBAcc acc = data.AddComponent<NBAcc>();
             acc.INFO = new NBAccountInfo();
@@ -88,9 +89,15 @@ namespace Player
             return cam;
         }
 
+        static GameObject sGameData;
+
+        /// <summary>
+        /// The music and sounds, under the game data just built, so they are kept across loads with it
+        /// (a later copy removes itself) and the sound switched off stays off.
+        /// </summary>
         public static AudioManager Audio()
         {
-            AudioManager audio = Add<AudioManager>("AudioManager");
+            AudioManager audio = Add<AudioManager>("AudioManager", sGameData);
             audio.allBGM = new[] { "BGM1", "BGM2", "BGM3" };
             audio.specialBGM = "BonusBGM";
             return audio;
