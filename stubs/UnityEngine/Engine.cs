@@ -301,6 +301,7 @@ internal static class Engine
 	// ---- the frame ----
 	public static void Frame()
 	{
+		WWW.Pace();
 		Input.BeginFrame();
 		RunStarts();
 		ForEachLive("FixedUpdate");

@@ -34,10 +34,13 @@ public class WWWForm
 	}
 }
 
-// GET, or form POST, done with HttpClient on a worker; file:// URLs read the file. Never blocks the frame loop.
+// GET, or form POST, done with HttpClient on a worker; file:// URLs read the file. While one is in flight a frame
+// takes at least its 0.02 s of real time (as Unity's frames do) unless a download ends first, so waits counted
+// in game time are real waits; otherwise frames run at full speed.
 public class WWW : CustomYieldInstruction, IDisposable
 {
 	static readonly HttpClient client = new HttpClient { Timeout = TimeSpan.FromSeconds(60) };
+	static readonly List<Task> inFlight = new();
 	volatile bool done;
 	byte[] result = new byte[0];
 	string err;
@@ -47,7 +50,8 @@ public class WWW : CustomYieldInstruction, IDisposable
 	public WWW(string url, byte[] postData)
 	{
 		this.url = url;
-		Task.Run(async () =>
+		Task task = null;
+		lock (inFlight) inFlight.Add(task = Task.Run(async () =>
 		{
 			try
 			{
@@ -68,8 +72,16 @@ public class WWW : CustomYieldInstruction, IDisposable
 			}
 			catch (Exception e) { err = e.InnerException?.Message ?? e.Message; }
 			done = true;
-		});
+		}));
+		task.ContinueWith(t => { lock (inFlight) inFlight.Remove(t); });
 	}
+	static readonly System.Diagnostics.Stopwatch frameClock = System.Diagnostics.Stopwatch.StartNew();
+	internal static void Pace()
+	{
+		while (frameClock.Elapsed.TotalSeconds < Engine.Step && InFlight) System.Threading.Thread.Sleep(1);
+		frameClock.Restart();
+	}
+	static bool InFlight { get { lock (inFlight) return inFlight.Count > 0; } }
 	public bool isDone => done;
 	public float progress => done ? 1 : 0;
 	public string error => done ? err : null;
