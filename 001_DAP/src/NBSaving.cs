@@ -101,6 +101,8 @@ public class NBSaving : MonoBehaviour
     /// <returns>本身（支持链式调用）</returns>
     public NBSaving LoadWeb(UnityAction _OnLoadStart)
     {
+        // The account answers later: until then the local save fills the fields and bags.
+        LocalLoad();
         if (ACC == null)
             return this;
 
@@ -111,6 +113,7 @@ public class NBSaving : MonoBehaviour
                 BBase.AddLog("[ACC LOAD]: " + _err);
                 this.__Level = ACC.INFO.level;
                 this.__Score = ACC.INFO.score;
+                this.Coin = ACC.INFO.coin;
                 bag = ACC.BAG;
                 boxBag = ACC.BOXBAG;
                 if (mOnLoadFinished != null)
@@ -165,6 +168,7 @@ public class NBSaving : MonoBehaviour
     {
         // The online save starts first, but the local write below happens right away, without
         // waiting for it; the box bag is not written here.
+        ACC.INFO.coin = this.Coin;
         ACC.SAVE(_OnSaveStart).OnSaveFinished(() =>
         {
             if (mOnSaveFinished != null)
