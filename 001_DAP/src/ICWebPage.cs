@@ -24,6 +24,7 @@ public class ICWebPage : MonoBehaviour {
 	public SELSATIX.Web.NWResult WebResult;
 
 	private List<ICWebRequester> mReqPool = new List<ICWebRequester>();
+	private ICWebRequester mRunning;
 
 
 	// Use this for initialization
@@ -75,6 +76,7 @@ public class ICWebPage : MonoBehaviour {
 			anxieous = 4.0f;
 		}
 		//开始等待
+		mRunning = _req;
 		Invoke ("TimeWaiting", anxieous);
 		//启动协程
 		StartCoroutine (WWWRuner( _req ));
@@ -83,7 +85,8 @@ public class ICWebPage : MonoBehaviour {
 	/// <summary>
 	/// 时间到
 	/// </summary>
-	void TimeWaiting(ICWebRequester _req){
+	void TimeWaiting(){
+		ICWebRequester _req = mRunning;
 		//停止保存协程
 		StopAllCoroutines ();
 		//首先回调

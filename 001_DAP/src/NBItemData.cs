@@ -92,6 +92,9 @@ public class NBItemData : BCInfo<NBItemInfo>
     /// </summary>
     void CallBack_RequestProp(string _url, NWResult _resule)
     {
+        // A timed-out request reports failure: the table read before stays.
+        if (!_resule.Success)
+            return;
         string strPropInfo = NWBase64.Base64Decrypt(_resule.Result);
         Load(strPropInfo, true);
     }
