@@ -1,7 +1,7 @@
 // The start: the host's part of the game (what Unity's player does): builds the scenes in code, runs
 // the frame loop, feeds the input script and prints the screen.
 //   dotnet run --project example/Player -- [--scene NAME] [--script FILE] [--prefs FILE] [--data DIR]
-//       [--server URL] [--challenge N]
+//       [--server URL] [--tables URL] [--challenge N]
 // Without --script the script is read from standard input.
 using System;
 using System.IO;
@@ -24,6 +24,7 @@ namespace Player
                     case "--prefs": settings.PrefsFile = args[i + 1]; break;
                     case "--data": settings.DataFolder = args[i + 1]; break;
                     case "--server": settings.ServerUrl = args[i + 1]; break;
+                    case "--tables": settings.TableUrl = args[i + 1]; break;
                     case "--challenge": settings.Challenge = int.Parse(args[i + 1]); break;
                     default: Console.Error.WriteLine("unknown option " + args[i]); return 2;
                 }

@@ -76,6 +76,8 @@ namespace Player
         {
             T table = Add<T>(_name, _parent);
             table.Info = Resources.Load<TextAsset>(_file);
+            if (!string.IsNullOrEmpty(Game.Current?.TableUrl))
+                table.URL = Game.Current.TableUrl + System.IO.Path.GetFileName(_file) + ".txt";
             return table;
         }
 

@@ -12,6 +12,10 @@ namespace Player
         public string PrefsFile = "player.prefs";
         /// <summary>The game server, e.g. http://127.0.0.1:8765; none plays offline.</summary>
         public string ServerUrl;
+        /// <summary>Where the tables are fetched first, the table's file name appended (e.g. http://127.0.0.1:8766/
+        /// gives http://127.0.0.1:8766/Item.txt; @ reads the device cache, the prefs file's folder); none reads the
+        /// game's own tables, which also stand in when a fetch fails.</summary>
+        public string TableUrl;
         /// <summary>The challenge (1-3) chosen when sc_Challenge is started straight away.</summary>
         public int Challenge = 1;
 
