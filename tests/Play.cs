@@ -6,16 +6,18 @@ using Xunit;
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
 
 /// <summary>
-/// Starts the game on a scene as the player program does, with a fresh prefs file.
+/// Starts the game on a scene as the player program does, with a fresh prefs file; _setup may set the
+/// other settings (server, tables) first.
 /// </summary>
 public static class Play
 {
-    public static Settings Start(string _scene, string _prefs = null)
+    public static Settings Start(string _scene, string _prefs = null, System.Action<Settings> _setup = null)
     {
         Settings settings = new Settings();
         settings.PrefsFile = Path.Combine(Directory.CreateTempSubdirectory().FullName, "test.prefs");
         if (_prefs != null)
             File.WriteAllText(settings.PrefsFile, _prefs);
+        _setup?.Invoke(settings);
         Game.Start(_scene, settings, null);
         return settings;
     }
