@@ -159,16 +159,17 @@ public class NBChallengeController : MonoBehaviour
 
             FreshBubble();
 
-            // This check runs on every fixed step while the grade stays 3, so LevelFinished can be
-            // queued several times before the state changes.
+            // Once every phase is done the countdown stops and LevelFinished is queued once, to
+            // settle a second later.
             if (GradeJudgment() == 3)
             {
+                state = NBState.nbsFinish;
                 Invoke("LevelFinished", 1f);
             }
 
             // The negative value is shown once before it is clamped, and then the level settles at
             // once.
-            if (LevelLife < 0)
+            else if (LevelLife < 0)
             {
                 UIController.challengePlayUi.UpdateTimeText(LevelLife);
                 LevelLife = 0f;
