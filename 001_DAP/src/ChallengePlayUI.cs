@@ -44,7 +44,7 @@ public class ChallengePlayUI : MonoBehaviour
             int phase = Mathf.Min(game.m_currentPhase[i], mTargets[i].Length - 1);
             text += string.Format("{0}: {1}/{2}\n", i + 1, game.currentClearBubbleCount[i], mTargets[i][phase]);
         }
-        targetTxt.text = text;
+        targetTxt.text = text.TrimEnd('\n');
     }
 
     public void OnClickPause()
