@@ -50,7 +50,7 @@ public class GameFailedBox : NBUIBox
             canClickAD = true;
             WatchAdBtn.transform.localScale = Vector3.zero;
             WatchAdBtn.GetComponent<Button>().interactable = true;
-            WatchAdBtn.GetComponentInChildren<Text>().text = adTipText[0];
+            WatchAdBtn.GetComponentInChildren<Text>(true).text = adTipText[0];
             WatchAdBtn.SetActive(true);
         }
         else if (!BD.Instance.didWatchedAd)
@@ -59,7 +59,7 @@ public class GameFailedBox : NBUIBox
             canClickAD = false;
             WatchAdBtn.transform.localScale = Vector3.zero;
             WatchAdBtn.GetComponent<Button>().interactable = false;
-            WatchAdBtn.GetComponentInChildren<Text>().text = adTipText[1];
+            WatchAdBtn.GetComponentInChildren<Text>(true).text = adTipText[1];
             WatchAdBtn.SetActive(true);
         }
 
