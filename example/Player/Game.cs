@@ -79,7 +79,7 @@ namespace Player
                     break;
                 case "shake":
                     Vector3 rest0 = Input.acceleration;
-                    EngineHost.SetAcceleration(rest0 + new Vector3(0, 0, 2f));
+                    EngineHost.SetAcceleration(rest0 + new Vector3(0, 2f, 0));
                     EngineHost.Step();
                     EngineHost.SetAcceleration(rest0);
                     EngineHost.Step();
