@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.Globalization;
 using System.IO;
 using System.Linq;
+using System.Reflection;
 using System.Text;
 using UnityEngine;
 using UnityEngine.UI;
@@ -25,6 +26,8 @@ namespace Player
             Out = _out ?? TextWriter.Null;
             Current = _settings;
             EngineHost.Reset();
+            // The ad log is the game's own static text: emptied as its Clear Log button does.
+            sAdLog.SetValue(null, string.Empty);
             EngineHost.ResourcesFolder = _settings.DataFolder;
             EngineHost.PrefsFile = _settings.PrefsFile;
             Scenes.Register();
@@ -89,6 +92,9 @@ namespace Player
                     break;
                 case "prefs":
                     Out.Write(Prefs());
+                    break;
+                case "log":
+                    Out.Write(AdLog());
                     break;
                 default:
                     Fail("unknown line: " + line);
@@ -248,6 +254,25 @@ namespace Player
                     groups.Add(string.Format("{0}x{1} (bubble {2})", list[i].ID % 10, links.Count, i));
             }
             _sb.AppendLine("  groups: " + (groups.Count == 0 ? "none" : string.Join(", ", groups)));
+        }
+
+        static readonly FieldInfo sAdLog = typeof(DAP.DAPLog).GetField("__LOG", BindingFlags.NonPublic | BindingFlags.Static);
+
+        /// <summary>
+        /// The ad log (DAPLog) as its on-screen panel shows it, without the colour tags.
+        /// </summary>
+        public static string AdLog()
+        {
+            StringBuilder sb = new StringBuilder();
+            foreach (string line in ((string)sAdLog.GetValue(null) ?? string.Empty).Split('\n'))
+            {
+                string text = line.Replace("</color>", "").Replace("\t", " ").Trim();
+                if (text.StartsWith("<color="))
+                    text = text.Substring(text.IndexOf('>') + 1);
+                if (text.Length > 0)
+                    sb.AppendLine("  " + text);
+            }
+            return sb.ToString();
         }
 
         /// <summary>
