@@ -29,6 +29,10 @@ namespace Player
             bd.gameTip.tipText = Label("tipText", bd.gameTip);
             bd.readyTip = Label("ReadyTip", canvas, "Ready Go!", false).gameObject;
             bd.hurryTip = Label("HurryTip", canvas, "Hurry up!", false).gameObject;
+            // The game shows these and never hides them: their animation did, as long as the
+            // wait that follows them in BD.
+            Clip.On(bd.readyTip, 1.4f);
+            Clip.On(bd.hurryTip, 1.5f);
 
             UIManager ui = Add<UIManager>("UI", canvas);
             GameUIBox hud = Add<GameUIBox>("GameUIBox", canvas);
@@ -61,6 +65,7 @@ namespace Player
             BDWinLevelStart start = Add<BDWinLevelStart>("LevelStartBox", canvas);
             start.uiBox = Obj("uiBox", start, false);
             start.effStart = Obj("effStart", start, false);
+            Clip.On(start.uiBox, 2f);
 
             GameCompleteBox complete = Add<GameCompleteBox>("GameCompleteBox", canvas);
             complete.mask = Obj("mask", complete, false);
@@ -119,6 +124,33 @@ namespace Player
             bubble.bubCollider.radius = 28;
             go.AddComponent<Rigidbody2D>();
             return bubble;
+        }
+    }
+
+    /// <summary>
+    /// What a scene's animation clip does to an object the game turns on and never off: turns it
+    /// off when the clip ends.
+    /// </summary>
+    public class Clip : MonoBehaviour
+    {
+        public float length;
+        float mLeft;
+
+        public static void On(GameObject _go, float _length)
+        {
+            _go.AddComponent<Clip>().length = _length;
+        }
+
+        void OnEnable()
+        {
+            mLeft = length;
+        }
+
+        void Update()
+        {
+            mLeft -= Time.deltaTime;
+            if (mLeft <= 0)
+                gameObject.SetActive(false);
         }
     }
 }
