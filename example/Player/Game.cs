@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.Globalization;
 using System.IO;
 using System.Linq;
+using System.Reflection;
 using System.Text;
 using UnityEngine;
 using UnityEngine.UI;
@@ -25,6 +26,8 @@ namespace Player
             Out = _out ?? TextWriter.Null;
             Current = _settings;
             EngineHost.Reset();
+            // The ad log is the game's own static text: emptied as its Clear Log button does.
+            sAdLog.SetValue(null, string.Empty);
             EngineHost.ResourcesFolder = _settings.DataFolder;
             EngineHost.PrefsFile = _settings.PrefsFile;
             Scenes.Register();
@@ -79,7 +82,7 @@ namespace Player
                     break;
                 case "shake":
                     Vector3 rest0 = Input.acceleration;
-                    EngineHost.SetAcceleration(rest0 + new Vector3(0, 0, 2f));
+                    EngineHost.SetAcceleration(rest0 + new Vector3(0, 2f, 0));
                     EngineHost.Step();
                     EngineHost.SetAcceleration(rest0);
                     EngineHost.Step();
@@ -89,6 +92,9 @@ namespace Player
                     break;
                 case "prefs":
                     Out.Write(Prefs());
+                    break;
+                case "log":
+                    Out.Write(AdLog());
                     break;
                 default:
                     Fail("unknown line: " + line);
@@ -178,7 +184,7 @@ namespace Player
         }
 
         /// <summary>
-        /// The screen as text: the active texts, the buttons, the board, the walls, the music and the OnGUI labels.
+        /// The screen as text: the active texts, the buttons, the board, the walls and the music.
         /// </summary>
         public static string Screen()
         {
@@ -207,8 +213,6 @@ namespace Player
             if (AudioController.CurrentMusic != null)
                 sb.AppendFormat(CultureInfo.InvariantCulture, "  music: {0} {1} pitch {2}\n", AudioController.CurrentMusic.clipName,
                     AudioController.CurrentMusic.IsPaused ? "paused" : "playing", AudioController.CurrentMusic.pitch);
-            foreach (string label in EngineHost.GuiLabels)
-                sb.AppendLine("  gui: " + label.Trim().Replace("\n", " | "));
             return sb.ToString();
         }
 
@@ -257,6 +261,25 @@ namespace Player
                     groups.Add(string.Format("{0}x{1} (bubble {2})", list[i].ID % 10, links.Count, i));
             }
             _sb.AppendLine("  groups: " + (groups.Count == 0 ? "none" : string.Join(", ", groups)));
+        }
+
+        static readonly FieldInfo sAdLog = typeof(DAP.DAPLog).GetField("__LOG", BindingFlags.NonPublic | BindingFlags.Static);
+
+        /// <summary>
+        /// The log panels the game draws with OnGUI (the ads' DAPLog), a line each, without the colour tags.
+        /// </summary>
+        public static string AdLog()
+        {
+            StringBuilder sb = new StringBuilder();
+            foreach (string line in string.Join("\n", EngineHost.GuiLabels).Split('\n'))
+            {
+                string text = line.Replace("</color>", "").Replace("\t", " ").Trim();
+                if (text.StartsWith("<color="))
+                    text = text.Substring(text.IndexOf('>') + 1);
+                if (text.Length > 0)
+                    sb.AppendLine("  " + text);
+            }
+            return sb.ToString();
         }
 
         /// <summary>
