@@ -43,9 +43,6 @@ namespace Player
             game.UIController = ui;
             game.BubbleAddPos = Obj("BubbleAddPos", game).transform;
             game.BubbleAddPos.position = new Vector3(0, 250, 0);
-            // The project's 2D gravity, the value BDInput resets to: nothing in the challenge sets
-            // it, as BDInput's tilt only runs while BD's level plays.
-            Physics2D.gravity = Vector2.down * 980;
 
             Placeholders(canvas, game.gameObject, prefabs);
         }

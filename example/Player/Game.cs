@@ -26,6 +26,9 @@ namespace Player
             Out = _out ?? TextWriter.Null;
             Current = _settings;
             EngineHost.Reset();
+            // The project's 2D gravity (its physics settings), the value BDInput and the tutorial reset
+            // to: the challenge, where nothing sets it, plays under it.
+            Physics2D.gravity = Vector2.down * 980;
             // The ad log is the game's own static text: emptied as its Clear Log button does.
             sAdLog.SetValue(null, string.Empty);
             EngineHost.ResourcesFolder = _settings.DataFolder;
