@@ -24,6 +24,8 @@ public class BubbleManager : MonoBehaviour
 
     private Queue<int> mSpawn = new Queue<int>();
     private int mWaiting = 0;
+    private int mLaid = 0;
+    private int mLaying = 0;
     private bool mCleaning = false;
     private bool mRefreshing = false;
 
@@ -52,10 +54,15 @@ public class BubbleManager : MonoBehaviour
 
     private void FixedUpdate()
     {
-        // One new bubble a step, dropped from the spawn line.
+        // One new bubble a step, dropped from the spawn line: a layout's bubbles into its columns.
         if (mSpawn.Count > 0 && !mCleaning)
         {
-            Spawn(mSpawn.Dequeue(), BornPos());
+            Vector3 born = BornPos();
+            Spawn(mSpawn.Dequeue(), mLaid < mLaying ? new Vector3(Column(mLaid++), born.y, 0) : born);
+        }
+        if (mSpawn.Count == 0)
+        {
+            mLaid = mLaying = 0;
         }
         Settle(Time.fixedDeltaTime);
     }
@@ -76,8 +83,8 @@ public class BubbleManager : MonoBehaviour
     }
 
     /// <summary>
-    /// Empties the board at once and puts these bubbles on it: stacked in rows of three from the
-    /// floor when sorted, otherwise dropped one by one.
+    /// Empties the board at once and lays these bubbles on it in rows as wide as the board holds:
+    /// stacked from the floor when sorted, otherwise dropped one by one into their columns.
     /// </summary>
     public void Fresh(int[] _ids, bool _sorted)
     {
@@ -88,14 +95,33 @@ public class BubbleManager : MonoBehaviour
             {
                 mSpawn.Enqueue(_ids[i]);
             }
+            mLaid = 0;
+            mLaying = _ids.Length;
             return;
         }
         Rect walls = Walls();
+        float d = 2f * Radius(bubblePrefabs[0]);
         for (int i = 0; i < _ids.Length; i++)
         {
-            float d = 2f * Radius(bubblePrefabs[0]);
-            Spawn(_ids[i], new Vector3((i % 3 - 1) * d, walls.yMin + d * (0.5f + i / 3), 0));
+            Spawn(_ids[i], new Vector3(Column(i), walls.yMin + d * (0.5f + i / RowLength()), 0));
         }
+    }
+
+    /// <summary>
+    /// How many bubbles a row of a layout holds: as many as fit between the walls.
+    /// </summary>
+    int RowLength()
+    {
+        return Mathf.Max(1, Mathf.FloorToInt(Walls().width / (2f * Radius(bubblePrefabs[0]))));
+    }
+
+    /// <summary>
+    /// The x of a layout's i-th bubble: rows centred on the board, filled from the left.
+    /// </summary>
+    float Column(int _i)
+    {
+        int row = RowLength();
+        return (_i % row - (row - 1) * 0.5f) * 2f * Radius(bubblePrefabs[0]);
     }
 
     public void Fresh(int _count, bool _sorted)
