@@ -418,7 +418,8 @@ public class BubbleManager : MonoBehaviour
 
     /// <summary>
     /// One step of falling and settling: each bubble moves by its velocity and the gravity, then
-    /// overlaps and walls push it back a few times, and the move made becomes its velocity.
+    /// overlaps and walls push it back a few times (a bubble rolling along a wall climbs the one
+    /// ahead), and the move made becomes its velocity.
     /// </summary>
     void Settle(float _dt)
     {
@@ -454,6 +455,7 @@ public class BubbleManager : MonoBehaviour
                     Vector2 push = (dist > 0.001f ? d / dist : Vector2.right) * ((min - dist) * 0.5f);
                     p[i] -= push;
                     p[j] += push;
+                    Roll(p, r, i, j, min - dist, g, walls);
                 }
             }
             for (int i = 0; i < n; i++)
@@ -469,6 +471,32 @@ public class BubbleManager : MonoBehaviour
                 body[i].velocity = v;
             bubbleList[i].transform.position = new Vector3(p[i].x, p[i].y, 0);
         }
+    }
+
+    /// <summary>
+    /// Bubbles pressed on a wall and rolling along it climb the one ahead, as round bubbles do:
+    /// the one behind lifts off the wall by part of their overlap, the more the board leans.
+    /// </summary>
+    static void Roll(Vector2[] _p, float[] _r, int _i, int _j, float _lift, Vector2 _g, Rect _walls)
+    {
+        _lift *= Mathf.Min(Mathf.Abs(_g.x), Mathf.Abs(_g.y)) / Mathf.Max(_g.magnitude, 0.001f);
+        if (_lift <= 0f)
+            return;
+        if (OnWall(_p[_i].y, _r[_i], _g.y, _walls.yMin, _walls.yMax) && OnWall(_p[_j].y, _r[_j], _g.y, _walls.yMin, _walls.yMax))
+        {
+            int rear = (_p[_j].x - _p[_i].x) * _g.x < 0 ? _j : _i;
+            _p[rear].y -= Mathf.Sign(_g.y) * _lift;
+        }
+        if (OnWall(_p[_i].x, _r[_i], _g.x, _walls.xMin, _walls.xMax) && OnWall(_p[_j].x, _r[_j], _g.x, _walls.xMin, _walls.xMax))
+        {
+            int rear = (_p[_j].y - _p[_i].y) * _g.y < 0 ? _j : _i;
+            _p[rear].x -= Mathf.Sign(_g.x) * _lift;
+        }
+    }
+
+    static bool OnWall(float _v, float _r, float _g, float _min, float _max)
+    {
+        return _g < 0 ? _v <= _min + _r + 1f : _v >= _max - _r - 1f;
     }
 
     #endregion
