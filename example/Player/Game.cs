@@ -248,6 +248,18 @@ namespace Player
                     groups.Add(string.Format("{0}x{1} (bubble {2})", list[i].ID % 10, links.Count, i));
             }
             _sb.AppendLine("  groups: " + (groups.Count == 0 ? "none" : string.Join(", ", groups)));
+            // A mask over the board (the tutorial's) leaves lit only the bubbles drawn after it.
+            Transform mask = null;
+            foreach (Transform child in board.transform)
+            {
+                if (child.gameObject.activeSelf && child.name.EndsWith("Mask"))
+                    mask = child;
+            }
+            if (mask != null)
+            {
+                IEnumerable<int> lit = Enumerable.Range(0, list.Count).Where(i => list[i].transform.GetSiblingIndex() > mask.GetSiblingIndex());
+                _sb.AppendLine("  lit above the mask: " + (lit.Any() ? "bubbles " + string.Join(", ", lit) : "none"));
+            }
         }
 
         /// <summary>
