@@ -54,7 +54,7 @@ public static class GuideText
 
     public static string[] guide_3P3Txt = new string[]
     {
-        "Shaking also mixes the bubbles.",
+        "Tilt to mix them, shake for more.",
         "Reach 2000 points!",
     };
 

@@ -18,7 +18,7 @@ namespace Player
             Add<NBSceneLoader>("SceneLoader");
             GameObject canvas = Obj("Canvas");
             GameObject prefabs = Obj("Prefabs", (Component)null, false);
-            LevelScene.Board(prefabs);
+            BubbleManager board = LevelScene.Board(prefabs);
             GuideGravityCtrll gravity = Add<GuideGravityCtrll>("GuideGravity");
 
             GuideUIController ui = Add<GuideUIController>("GuideUI", canvas);
@@ -40,7 +40,8 @@ namespace Player
 
             GuideController guide = Add<GuideController>("Guide", canvas);
             guide.guideUi = ui;
-            guide.bubbleMask = Obj("bubbleMask", guide, false);
+            // The mask shares the bubbles' parent: a highlighted bubble moved after it shows through.
+            guide.bubbleMask = Obj("bubbleMask", board, false);
             guide.uiMask = Obj("uiMask", guide, false);
             guide.itemMask = Obj("itemMask", guide, false);
             guide.guideTip = Add<NBTip>("GuideTip", canvas);
