@@ -24,6 +24,8 @@ public class BubbleManager : MonoBehaviour
 
     private Queue<int> mSpawn = new Queue<int>();
     private int mWaiting = 0;
+    private int mLaid = 0;
+    private int mLaying = 0;
     private bool mCleaning = false;
     private bool mRefreshing = false;
 
@@ -52,10 +54,15 @@ public class BubbleManager : MonoBehaviour
 
     private void FixedUpdate()
     {
-        // One new bubble a step, dropped from the spawn line.
+        // One new bubble a step, dropped from the spawn line: a layout's bubbles into its columns.
         if (mSpawn.Count > 0 && !mCleaning)
         {
-            Spawn(mSpawn.Dequeue(), BornPos());
+            Vector3 born = BornPos();
+            Spawn(mSpawn.Dequeue(), mLaid < mLaying ? new Vector3(Column(mLaid++), born.y, 0) : born);
+        }
+        if (mSpawn.Count == 0)
+        {
+            mLaid = mLaying = 0;
         }
         Settle(Time.fixedDeltaTime);
     }
@@ -76,8 +83,8 @@ public class BubbleManager : MonoBehaviour
     }
 
     /// <summary>
-    /// Empties the board at once and puts these bubbles on it: stacked in rows of three from the
-    /// floor when sorted, otherwise dropped one by one.
+    /// Empties the board at once and lays these bubbles on it in rows as wide as the board holds:
+    /// stacked from the floor when sorted, otherwise dropped one by one into their columns.
     /// </summary>
     public void Fresh(int[] _ids, bool _sorted)
     {
@@ -88,14 +95,33 @@ public class BubbleManager : MonoBehaviour
             {
                 mSpawn.Enqueue(_ids[i]);
             }
+            mLaid = 0;
+            mLaying = _ids.Length;
             return;
         }
         Rect walls = Walls();
+        float d = 2f * Radius(bubblePrefabs[0]);
         for (int i = 0; i < _ids.Length; i++)
         {
-            float d = 2f * Radius(bubblePrefabs[0]);
-            Spawn(_ids[i], new Vector3((i % 3 - 1) * d, walls.yMin + d * (0.5f + i / 3), 0));
+            Spawn(_ids[i], new Vector3(Column(i), walls.yMin + d * (0.5f + i / RowLength()), 0));
         }
+    }
+
+    /// <summary>
+    /// How many bubbles a row of a layout holds: as many as fit between the walls.
+    /// </summary>
+    int RowLength()
+    {
+        return Mathf.Max(1, Mathf.FloorToInt(Walls().width / (2f * Radius(bubblePrefabs[0]))));
+    }
+
+    /// <summary>
+    /// The x of a layout's i-th bubble: rows centred on the board, filled from the left.
+    /// </summary>
+    float Column(int _i)
+    {
+        int row = RowLength();
+        return (_i % row - (row - 1) * 0.5f) * 2f * Radius(bubblePrefabs[0]);
     }
 
     public void Fresh(int _count, bool _sorted)
@@ -392,7 +418,8 @@ public class BubbleManager : MonoBehaviour
 
     /// <summary>
     /// One step of falling and settling: each bubble moves by its velocity and the gravity, then
-    /// overlaps and walls push it back a few times, and the move made becomes its velocity.
+    /// overlaps and walls push it back a few times (a bubble rolling along a wall climbs the one
+    /// ahead), and the move made becomes its velocity.
     /// </summary>
     void Settle(float _dt)
     {
@@ -428,6 +455,7 @@ public class BubbleManager : MonoBehaviour
                     Vector2 push = (dist > 0.001f ? d / dist : Vector2.right) * ((min - dist) * 0.5f);
                     p[i] -= push;
                     p[j] += push;
+                    Roll(p, r, i, j, min - dist, g, walls);
                 }
             }
             for (int i = 0; i < n; i++)
@@ -443,6 +471,32 @@ public class BubbleManager : MonoBehaviour
                 body[i].velocity = v;
             bubbleList[i].transform.position = new Vector3(p[i].x, p[i].y, 0);
         }
+    }
+
+    /// <summary>
+    /// Bubbles pressed on a wall and rolling along it climb the one ahead, as round bubbles do:
+    /// the one behind lifts off the wall by part of their overlap, the more the board leans.
+    /// </summary>
+    static void Roll(Vector2[] _p, float[] _r, int _i, int _j, float _lift, Vector2 _g, Rect _walls)
+    {
+        _lift *= Mathf.Min(Mathf.Abs(_g.x), Mathf.Abs(_g.y)) / Mathf.Max(_g.magnitude, 0.001f);
+        if (_lift <= 0f)
+            return;
+        if (OnWall(_p[_i].y, _r[_i], _g.y, _walls.yMin, _walls.yMax) && OnWall(_p[_j].y, _r[_j], _g.y, _walls.yMin, _walls.yMax))
+        {
+            int rear = (_p[_j].x - _p[_i].x) * _g.x < 0 ? _j : _i;
+            _p[rear].y -= Mathf.Sign(_g.y) * _lift;
+        }
+        if (OnWall(_p[_i].x, _r[_i], _g.x, _walls.xMin, _walls.xMax) && OnWall(_p[_j].x, _r[_j], _g.x, _walls.xMin, _walls.xMax))
+        {
+            int rear = (_p[_j].y - _p[_i].y) * _g.y < 0 ? _j : _i;
+            _p[rear].x -= Mathf.Sign(_g.x) * _lift;
+        }
+    }
+
+    static bool OnWall(float _v, float _r, float _g, float _min, float _max)
+    {
+        return _g < 0 ? _v <= _min + _r + 1f : _v >= _max - _r - 1f;
     }
 
     #endregion
