@@ -62,22 +62,22 @@ public class LevelTests
         Play.Start("sc_Level");
         // Just after a drop of the bubble adder (every 3 s of play), which Fresh empties.
         Play.Do("wait 8.7");
-        // Rows of three from the floor: three 1s, a pair of 2s and a stone over the 1s, a special.
-        Board.Fresh(new[] { 1, 1, 1, 2, 2, 11, 21, 3, 4 }, true);
+        // A row from the floor (eight fit) and a 4 on the first: a 3, a special, a pair of 2s, a stone, three 1s.
+        Board.Fresh(new[] { 3, 21, 2, 2, 11, 1, 1, 1, 4 }, true);
         Play.Do("wait 0.1");
-        BubbleUnit stone = Board.bubbleList[5];
+        BubbleUnit stone = Board.bubbleList[4];
         int hits = stone.hitCount;
-        Play.Do("tap bubble 3", "tap bubble 5", "wait 0.1");
+        Play.Do("tap bubble 2", "tap bubble 4", "wait 0.1");
         Assert.Equal(9, Board.BubbleCount);
         Assert.Equal(hits, stone.hitCount);
         Assert.Equal(0, BD.Instance.CurrentScore);
 
-        Play.Do("tap bubble 0", "wait 0.1");
+        Play.Do("tap bubble 5", "wait 0.1");
         Assert.Equal(6, Board.BubbleCount);
         Assert.Equal(hits - 1, stone.hitCount);
         Assert.Equal(30, BD.Instance.CurrentScore);
 
-        // The special's area reaches every bubble left but the stone, two columns off.
+        // The special's area reaches every bubble left but the stone, three columns off.
         Play.Do("tap bubble " + Board.bubbleList.FindIndex(b => b is SpecialBubbleUnit), "wait 0.3");
         Assert.Equal(new List<BubbleUnit> { stone }, Board.bubbleList);
         Assert.Equal(30 + 20 + 4 * 10, BD.Instance.CurrentScore);
