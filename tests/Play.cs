@@ -18,6 +18,11 @@ public static class Play
         if (_prefs != null)
             File.WriteAllText(settings.PrefsFile, _prefs);
         _setup?.Invoke(settings);
+        // The player starts in a new process; the tests share one, so the game's state kept in statics
+        // starts afresh here.
+        BD.GameState = BD.NBGameState.gsPause;
+        GameData.ADInterval = 0;
+        FailedExcitation.IsExcitation = false;
         Game.Start(_scene, settings, null);
         return settings;
     }
