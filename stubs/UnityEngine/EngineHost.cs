@@ -58,11 +58,6 @@ public static class EngineHost
 	// Next frame: mouse over the object (main camera), button 0 down, OnMouseDown to its scripts if it is active,
 	// and OnPointerDown to the first pointer-down handler from it up its parents.
 	public static void Tap(GameObject go) => Input.Tap(go);
-	// Sends OnApplicationFocus(focus) to the awoken scripts of active objects.
-	public static void Focus(bool focus)
-	{
-		foreach (GameObject g in Engine.objects.ToArray()) if (!g.dead && g.activeInHierarchy) Engine.SendToObject(g, "OnApplicationFocus", focus);
-	}
 
 	// Invokes b.onClick if b is enabled, interactable and active in hierarchy; exceptions are logged.
 	public static bool ClickButton(Button b)
