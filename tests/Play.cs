@@ -23,6 +23,7 @@ public static class Play
         BD.GameState = BD.NBGameState.gsPause;
         GameData.ADInterval = 0;
         FailedExcitation.IsExcitation = false;
+        typeof(DAP.DAPLog).GetField("__LOG", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static).SetValue(null, string.Empty);
         Game.Start(_scene, settings, null);
         return settings;
     }

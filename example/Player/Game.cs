@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Globalization;
 using System.IO;
 using System.Linq;
-using System.Reflection;
 using System.Text;
 using UnityEngine;
 using UnityEngine.UI;
@@ -29,8 +28,6 @@ namespace Player
             // The project's 2D gravity (its physics settings), the value BDInput and the tutorial reset
             // to: the challenge, where nothing sets it, plays under it.
             Physics2D.gravity = Vector2.down * 980;
-            // The ad log is the game's own static text: emptied as its Clear Log button does.
-            sAdLog.SetValue(null, string.Empty);
             EngineHost.ResourcesFolder = _settings.DataFolder;
             EngineHost.PrefsFile = _settings.PrefsFile;
             Scenes.Register();
@@ -277,8 +274,6 @@ namespace Player
                 _sb.AppendLine("  lit above the mask: " + (lit.Any() ? "bubbles " + string.Join(", ", lit) : "none"));
             }
         }
-
-        static readonly FieldInfo sAdLog = typeof(DAP.DAPLog).GetField("__LOG", BindingFlags.NonPublic | BindingFlags.Static);
 
         /// <summary>
         /// The log panels the game draws with OnGUI (the ads' DAPLog), a line each, without the colour tags.
