@@ -68,23 +68,22 @@ public class SelsatixTests
 	[Fact]
 	public void DiceFollowsEachModel()
 	{
-		int ownHits = 0;
-		for( int i = 0 ; i < 200 ; i ++ )
+		// Rand stays below its max, so weight 0 is never picked, weight 100 always is and
+		// an index drawn over SAFECHARS stays inside it.
+		for( int i = 0 ; i < 2000 ; i ++ )
 		{
 			int[] top = new NLDice( "[Count=2,Model=0,FactorsString=10;20;70]" ).Dice();
 			Assert.Equal( 2, top.Distinct().Count() );
 			Assert.All( top, x => Assert.InRange( x, 0, 2 ) );
 
-			int[] own = new NLDice( "[Count=3,Model=1,FactorsString=0;100]" ).Dice();
-			Assert.DoesNotContain( 0, own ?? new int[0] );      // weight 0 is never picked
-			if( own != null && own.Contains( 1 ) ) ownHits ++;
+			Assert.Equal( new[] { 1 }, new NLDice( "[Count=3,Model=1,FactorsString=0;100]" ).Dice() );
+			Assert.Equal( new[] { 1, 1, 1 }, new NLDice( "[Count=3,Model=2,FactorsString=0;9;0;0]" ).Dice() );
 
-			int[] free = new NLDice( "[Count=5,Model=2,FactorsString=10;20;70]" ).Dice();
-			Assert.Equal( 5, free.Length );
-			Assert.All( free, x => Assert.InRange( x, 0, 2 ) );
+			int[] distinct = NLRandom.Rand( 3, 5, false );
+			Assert.Equal( 3, distinct.Distinct().Count() );
+			Assert.All( distinct, x => Assert.InRange( x, 0, 4 ) );
+			Assert.Equal( 6, new NLOXNum().Random( 6 ).Length );
 		}
-		// Weight 100 misses only when Rand(100) returns 100 itself (about 1 roll in 21).
-		Assert.InRange( ownHits, 150, 200 );
 	}
 
 	[Fact]

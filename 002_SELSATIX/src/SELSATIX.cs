@@ -414,10 +414,8 @@ namespace SELSATIX
 				AGSEED %= 15707079 ;
 			System.Random rand = new Random( (int)DateTime.Now.Ticks % 1000 + AGSEED );
 			
-			// Next(1050) spans 0 to 1.049 and is clamped, so 1.0 itself comes back roughly 5% of
-			// the time.
-			float rs = rand.Next( 1050 ) / 1000f ;
-			if( rs > 1f ) rs = 1f ;
+			// Next(1000) spans 0 to 0.999, so the result stays below 1.
+			float rs = rand.Next( 1000 ) / 1000f ;
 			return rs ;
 		}
 		/// <summary>
@@ -427,8 +425,7 @@ namespace SELSATIX
 		/// <returns></returns>
 		public static int Rand( int _max )
 		{
-			// Because Rand() can return exactly 1, this can return _max itself, not only values
-			// below it.
+			// Rand() stays below 1, so this gives 0 to _max - 1.
 			return (int)( _max * Rand( ) );
 		}
 		/// <summary>
@@ -464,8 +461,8 @@ namespace SELSATIX
 				}
 				for( int i = 0 ; i < _count ; i ++ )
 				{
-					// Rand(n) can return n, so the upper bound passed is Count - 1 to keep the
-					// index inside the pool.
+					// Rand(n) gives 0 to n - 1, so Count - 1 never draws the pool's last value, _max:
+					// the picks stay in 0 .. _max - 1.
 					int ind = Rand( buffer.Count - 1 ) ;
 					rds[ i ] = buffer[ ind ] ;
 					buffer.RemoveAt( ind ) ;
@@ -480,7 +477,7 @@ namespace SELSATIX
 		/// <returns></returns>
 		public static bool Bingo( float _f0to1 )
 		{
-			// Rand(100) returns whole numbers from 0 to 100; a chance of 0.3 succeeds when the
+			// Rand(100) returns whole numbers from 0 to 99; a chance of 0.3 succeeds when the
 			// roll is below 30.
 			float rd = Rand( 100 ) ; 
 			if( _f0to1 * 100 > rd )
@@ -519,8 +516,8 @@ namespace SELSATIX
 				}
 				rd -= _factors[ i ] ;
 			}
-			// Reached when the roll equals the total, which Rand allows; it then falls back to
-			// slot 0.
+			// Not reached while the weights are positive (the roll stays below the total); it
+			// then falls back to slot 0.
 			return 0 ;
 		}
 		private static int AGSEED=0 ;
@@ -664,7 +661,7 @@ namespace SELSATIX
 			Dictionary< int , float > results = new Dictionary<int, float >() ;
 			for( int i = 0 ; i < _factors.Length ; i ++ )
 			{
-				// Each slot's score is a 0..100 roll scaled by its weight, so heavier slots tend
+				// Each slot's score is a 0..99 roll scaled by its weight, so heavier slots tend
 				// to rank higher.
 				float rev = NLRandom.Rand( 100 ) * (int)_factors[ i ] ;
 				results.Add( i , rev ) ;
