@@ -44,12 +44,12 @@ public class ChallengeTests
         Play.Do("wait 3");
         screen = Game.Screen();
         Assert.Contains("gradeTxt: Grade 3", screen);
-        Assert.Contains("coinTxt: +600", screen);
+        Assert.Contains("coinTxt: +1000", screen);
         Assert.DoesNotContain("Time is up!", screen);
-        Assert.Contains("NBCoin=i:1000", Game.Prefs());
-        // Settled: the countdown stopped and nothing more is paid.
-        Play.Do("wait 60");
-        Assert.Contains("NBCoin=i:1000", Game.Prefs());
+        Assert.Contains("NBCoin=i:1400", Game.Prefs());
+        // Settled: the countdown stopped, and a pause and resume over the result pays nothing more.
+        Play.Do("click Pause", "click Resume", "wait 60");
+        Assert.Contains("NBCoin=i:1400", Game.Prefs());
     }
 
     [Fact]
@@ -67,12 +67,12 @@ public class ChallengeTests
     }
 
     /// <summary>
-    /// At time 0 a part done pays rewardCoin[grade - 1] (150;300;600): under half of the six phases
+    /// At time 0 a part done pays rewardCoin[grade - 1] (600;800;1000): under half of the six phases
     /// is grade 1, half or more grade 2.
     /// </summary>
     [Theory]
-    [InlineData(5, new[] { 0 }, 1, 150)]
-    [InlineData(10, new[] { 0, 2 }, 2, 300)]
+    [InlineData(5, new[] { 0 }, 1, 600)]
+    [InlineData(10, new[] { 0, 2 }, 2, 800)]
     public void TimeOutWithPhasesDonePaysByGrade(int _cleared, int[] _types, int _grade, int _coin)
     {
         Play.Start("sc_Challenge");

@@ -47,8 +47,12 @@ public class ChallengePlayUI : MonoBehaviour
         targetTxt.text = text.TrimEnd('\n');
     }
 
+    /// <summary>
+    /// Pauses only while the play runs, so that resume goes back to play, never past a finish.
+    /// </summary>
     public void OnClickPause()
     {
-        NBChallengeController.Instance.ChallengePause();
+        if (NBChallengeController.Instance.state == NBChallengeController.NBState.nbsGamming)
+            NBChallengeController.Instance.ChallengePause();
     }
 }
