@@ -24,6 +24,8 @@ public class PartsTests
         string log = Game.AdLog();                               // DAPLog's list beside the ads
         Assert.Contains("com.dap.bubble", log);
         Assert.Contains("new VideoAd(1)", log);
+        Play.Do("click Clear Log");
+        Assert.DoesNotContain("new VideoAd(1)", Game.AdLog());
         Assert.Equal(50, Application.targetFrameRate);
     }
 

@@ -127,7 +127,7 @@ namespace Player
 
         /// <summary>
         /// The active button (or tab toggle) on the object so named; a toggle turns on and its
-        /// siblings' toggles off, as a toggle group does.
+        /// siblings' toggles off, as a toggle group does. Else the GUI button so labelled.
         /// </summary>
         public static void Click(string _name)
         {
@@ -148,7 +148,8 @@ namespace Player
                     return;
                 }
             }
-            Fail("no active button " + _name);
+            if (!EngineHost.ClickGuiButton(_name))
+                Fail("no active button " + _name);
         }
 
         public static GameObject Find(string _name)

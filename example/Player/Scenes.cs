@@ -126,6 +126,7 @@ namespace Player
             Btn("BuyIt", buy.uiBox, buy.OnClickBuy);
             Btn("CloseBuy", buy.uiBox, buy.OnClickCloseBtn);
             buy.qiongBTip = Label("qiongBTip", Obj("Prefabs", buy, false), "Not enough coins!").gameObject;
+            Clip.On(buy.qiongBTip, 1.5f);
 
             NBSShowBuy got = Add<NBSShowBuy>("ShowBuy", _canvas);
             got.uiBox = Obj("uiBox", got, false);

@@ -330,8 +330,9 @@ internal static class Engine
 		RunInvokes();
 		RunCoroutines(false);
 		ForEachLive("LateUpdate");
-		GUI.labels.Clear();
+		GUI.labels.Clear(); GUI.buttons.Clear();
 		ForEachLive("OnGUI");
+		GUI.pressed = null;
 		RunCoroutines(true);
 		RunDestroys();
 		Action[] now = loads.ToArray();
@@ -346,7 +347,7 @@ internal static class Engine
 		foreach (GameObject r in Roots()) DestroyNow(r);
 		objects.Clear(); monos.Clear(); colliders.Clear(); routines.Clear(); invokes.Clear();
 		destroys.Clear(); loads.Clear(); heldBack.Clear();
-		loading = 0; activeScene = ""; GUI.labels.Clear();
+		loading = 0; activeScene = ""; GUI.labels.Clear(); GUI.buttons.Clear();
 		Physics2D.ResetState();
 	}
 

@@ -68,6 +68,14 @@ public static class EngineHost
 		return true;
 	}
 
+	// Presses the GUI.Button so labelled at the next OnGUI, if the last one drew it.
+	public static bool ClickGuiButton(string text)
+	{
+		if (!GUI.buttons.Contains(text)) return false;
+		GUI.pressed = text;
+		return true;
+	}
+
 	// The texts GUI.Label drew in the last frame's OnGUI, in drawing order.
 	public static IReadOnlyList<string> GuiLabels => GUI.labels;
 

@@ -110,7 +110,7 @@ public class AndroidJavaProxy
 }
 
 // IMGUI: OnGUI runs once a frame after LateUpdate; the texts of the labels it draws are kept for the host
-// (EngineHost.GuiLabels). Buttons are never pressed.
+// (EngineHost.GuiLabels). A button is pressed in the OnGUI after the host clicked its label (EngineHost.ClickGuiButton).
 public class GUIStyleState { public Texture2D background; public Color textColor = Color.white; }
 public class GUIStyle
 {
@@ -120,11 +120,11 @@ public class GUIStyle
 }
 public static class GUI
 {
-	internal static readonly List<string> labels = new();
+	internal static readonly List<string> labels = new(), buttons = new();
+	internal static string pressed;
 	public static void Label(Rect position, string text) { if (!string.IsNullOrEmpty(text)) labels.Add(text); }
 	public static void Label(Rect position, string text, GUIStyle style) => Label(position, text);
-	public static bool Button(Rect position, string text) => false;
-	public static bool Button(Rect position, string text, GUIStyle style) => false;
+	public static bool Button(Rect position, string text) { buttons.Add(text); return text == pressed; }
 }
 public enum TextAnchor { UpperLeft, UpperCenter, UpperRight, MiddleLeft, MiddleCenter, MiddleRight, LowerLeft, LowerCenter, LowerRight }
 public enum FontStyle { Normal, Bold, Italic, BoldAndItalic }
