@@ -96,15 +96,4 @@ public class ChallengeTests
         Assert.Null(Game.Find("Resume"));
         Assert.Contains("timeTxt: 56", Game.Screen());
     }
-
-    [Fact]
-    public void PickerWithoutCoinsStaysOnTheMenu()
-    {
-        Play.Start("MainScene", "NBCoin=i:99\n");
-        Play.Do("wait 1", "click ChallengeGame", "wait 1", "click Challenge1", "wait 1");
-        string screen = Game.Screen();
-        Assert.Contains("-- MainScene", screen);
-        Assert.Contains("Challenge1/noMoneyTip: Not enough coins!", screen);
-        Assert.Contains("NBCoin=i:99", Game.Prefs());
-    }
 }

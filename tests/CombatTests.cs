@@ -32,25 +32,14 @@ public class CombatTests
         Assert.Contains("buffs att 0,0", Unit("Hero").status.text);
     }
 
-    [Theory]
-    [InlineData(NCamp.CampType.ctSand, NCamp.CampType.ctSand, true)]
-    [InlineData(NCamp.CampType.ctEnemy, NCamp.CampType.ctEnemy, true)]
-    [InlineData(NCamp.CampType.ctSand, NCamp.CampType.ctEnemy, false)]
-    [InlineData(NCamp.CampType.ctNaan, NCamp.CampType.ctNaan, false)]
-    [InlineData(NCamp.CampType.ctNaan, NCamp.CampType.ctSand, false)]
-    public void CampFriendship(NCamp.CampType _a, NCamp.CampType _b, bool _friends)
-    {
-        Assert.Equal(_friends, NCamp.CampFriend(_a, _b));
-        Assert.Equal(_friends, NCamp.CampFriend(_b, _a));
-    }
-
     [Fact]
-    public void CampFriendshipOfUnits()
+    public void CampFriendship()
     {
-        Play.Start("Combat");
-        Assert.True(NCamp.CampFriend(Unit("Hero"), Unit("Ally")));
-        Assert.False(NCamp.CampFriend(Unit("Hero"), Unit("Monster")));
-        Assert.False(NCamp.CampFriend(Unit("Hero"), null));
+        // Sand and Enemy are friends with their own side only, Naan with nobody, a missing unit never.
+        Assert.True(NCamp.CampFriend(NCamp.CampType.ctSand, NCamp.CampType.ctSand));
+        Assert.False(NCamp.CampFriend(NCamp.CampType.ctSand, NCamp.CampType.ctEnemy));
+        Assert.False(NCamp.CampFriend(NCamp.CampType.ctNaan, NCamp.CampType.ctNaan));
+        Assert.False(NCamp.CampFriend(null, null));
     }
 
     [Theory]

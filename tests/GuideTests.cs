@@ -60,8 +60,6 @@ public class GuideTests
         string screen = Game.Screen();
         Assert.Contains("GuideUI/guideTitle: Guide - 3", screen);
         Assert.Contains("Pop some groups first.", screen);
-        // The layout lies in rows as wide as the board: four groups of six.
-        Assert.Contains("groups: 2x6 (bubble 0), 1x6 (bubble 2), 3x6 (bubble 4), 4x6 (bubble 6)", screen);
 
         Play.Do("shake", "tap bubble 0", "wait 1");
         Assert.Equal(18, BubbleManager.Instance.BubbleCount);

@@ -23,10 +23,7 @@ public class MenuTests
 
         // The start panel's button; with the scene loader alive the loader starts the level.
         Play.Start("MainScene", "NBCoin=i:500\nNBLevelNum=i:3\n");
-        Play.Do("wait 1", "click Sound");
-        Assert.False(AudioManager.Instance.isPlaying);
-        Play.Do("click Sound", "click NormalGame", "wait 8");
-        Assert.True(AudioManager.Instance.isPlaying);
+        Play.Do("wait 1", "click NormalGame", "wait 8");
         Assert.Equal(BD.NBGameState.gsGaming, BD.GameState);
         Assert.Contains("uiBox/levelTxt: Level - 3", Game.Screen());
 

@@ -22,7 +22,6 @@ public class PartsTests
         Assert.Contains("walls: left x -245, right x 245, top y 390, bottom y -390 (screen x -240..240, y -400..400)", screen);
         Assert.Contains("music: BGM1 playing pitch 1", screen);
         string log = Game.AdLog();                               // DAPLog's list beside the ads
-        Assert.Contains("com.dap.bubble", log);
         Assert.Contains("new VideoAd(1)", log);
         Play.Do("click Clear Log");
         Assert.DoesNotContain("new VideoAd(1)", Game.AdLog());

@@ -59,10 +59,8 @@ public class WebTests
             Assert.Equal("Server bomb", NBItemData.s_Instance["1"].name);
             Assert.Equal(3, GameData.SaveData.Level);
 
-            // The shop lists the item table as it was when the menu was built: the server's reply may come later.
-            Play.Do("click Shop");
-            string goods = Game.Find("goods Server bomb") != null ? "goods Server bomb" : "goods Bomb";
-            Play.Do("click " + goods, "click BuyIt", "wait 2");
+            // The shop is built a second after the server's item table is read.
+            Play.Do("wait 1", "click Shop", "click goods Server bomb", "click BuyIt", "wait 2");
             Assert.Equal(0, Game.ErrorCount);
 
             Play.Start("MainScene", null, s => s.ServerUrl = url);

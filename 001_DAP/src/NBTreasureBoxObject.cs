@@ -466,18 +466,14 @@ public static class NBUseItem {
     }
         
     private static void UseItemCleanAll() {
-        // BubbleManager takes precedence when both managers exist.
+        // Only where a scene holds the board.
         if (BubbleManager.Instance != null) {
-            BubbleManager.Instance.CleanAllBubble();
-        } else if (BubbleManager.Instance != null) {
             BubbleManager.Instance.CleanAllBubble();
         }
     }
 
     private static void UseItemRefreshAll() {
         if (BubbleManager.Instance != null) {
-            BubbleManager.Instance.ReFreshAll(0, null);
-        } else if (BubbleManager.Instance != null) {
             BubbleManager.Instance.ReFreshAll(0, null);
         }
     }
