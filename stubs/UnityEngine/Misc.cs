@@ -1,5 +1,5 @@
 // UnityEngine stand-in (part of stubs/, replacing the Unity engine which can't be had):
-// WWW/WWWForm (real HTTP in the background), AsyncOperation, Android bridge no-ops, IMGUI (compile only), KeyCode.
+// WWW/WWWForm (real HTTP in the background), AsyncOperation, Android bridge no-ops, IMGUI (labels kept, buttons clicked by the host), KeyCode.
 using System;
 using System.Collections.Generic;
 using System.IO;
