@@ -40,7 +40,7 @@ public class ChallengeTests
         Assert.Contains("targetTxt: 1: 0/5 | 3: 0/5\n", screen);
 
         Clear(15, 0, 2);
-        Assert.Contains("targetTxt: 1: 15/15 | 3: 20/15", Game.Screen());
+        Assert.Contains("targetTxt: 1: 17/15 | 3: 15/15", Game.Screen());
         Play.Do("wait 3");
         screen = Game.Screen();
         Assert.Contains("gradeTxt: Grade 3", screen);

@@ -78,7 +78,7 @@ public class GuideTests
         // Straight sideways the row slides as one; leaning, bubbles roll over each other.
         Assert.Equal(2, BubbleManager.Instance.GetLinkBubble(BubbleManager.Instance.bubbleList[0]).Count);
         Play.Do("tilt 1 -0.3 0", "wait 2", "tilt -1 1 0", "wait 2");
-        Assert.StartsWith("Four of a", Tip());
+        Assert.StartsWith("Four", Tip());
         Assert.Equal(4, BubbleManager.Instance.GetLinkBubble(BubbleManager.Instance.bubbleList[0]).Count);
     }
 

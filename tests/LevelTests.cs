@@ -60,8 +60,11 @@ public class LevelTests
     public void PairsStonesAndSpecialsOnTheBoard()
     {
         Play.Start("sc_Level");
-        // Just after a drop of the bubble adder (every 3 s of play), which Fresh empties.
+        // Just after a drop of the bubble adder (every 3 s of play), which Fresh empties; the bubbles it
+        // removes are gone at the frame's end, before the layout is laid.
         Play.Do("wait 8.7");
+        Board.Fresh(new int[0], true);
+        Play.Do("wait 0.02");
         // A row from the floor (eight fit) and a 4 on the first: a 3, a special, a pair of 2s, a stone, three 1s.
         Board.Fresh(new[] { 3, 21, 2, 2, 11, 1, 1, 1, 4 }, true);
         Play.Do("wait 0.1");

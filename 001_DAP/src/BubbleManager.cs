@@ -4,8 +4,8 @@ using UnityEngine;
 using UnityEngine.Events;
 
 /// <summary>
-/// Owns the board: spawns bubbles, lets them fall and settle under Physics2D.gravity between the
-/// screen's walls, finds the linked same bubbles of a tapped one and clears them for their score.
+/// Owns the board: spawns the bubbles (the physics drops them between ContectEdge's walls), finds
+/// the linked same bubbles of a tapped one and clears them for their score.
 /// </summary>
 public class BubbleManager : MonoBehaviour
 {
@@ -64,7 +64,6 @@ public class BubbleManager : MonoBehaviour
         {
             mLaid = mLaying = 0;
         }
-        Settle(Time.fixedDeltaTime);
     }
 
     #region Spawning
@@ -83,7 +82,7 @@ public class BubbleManager : MonoBehaviour
     }
 
     /// <summary>
-    /// Empties the board at once and lays these bubbles on it in rows as wide as the board holds:
+    /// Empties the board at once and lays these bubbles on it in rows as wide as the walls hold:
     /// stacked from the floor when sorted, otherwise dropped one by one into their columns.
     /// </summary>
     public void Fresh(int[] _ids, bool _sorted)
@@ -99,11 +98,11 @@ public class BubbleManager : MonoBehaviour
             mLaying = _ids.Length;
             return;
         }
-        Rect walls = Walls();
+        float floor = Room().yMin;
         float d = 2f * Radius(bubblePrefabs[0]);
         for (int i = 0; i < _ids.Length; i++)
         {
-            Spawn(_ids[i], new Vector3(Column(i), walls.yMin + d * (0.5f + i / RowLength()), 0));
+            Spawn(_ids[i], new Vector3(Column(i), floor + d * (0.5f + i / RowLength()), 0));
         }
     }
 
@@ -112,7 +111,21 @@ public class BubbleManager : MonoBehaviour
     /// </summary>
     int RowLength()
     {
-        return Mathf.Max(1, Mathf.FloorToInt(Walls().width / (2f * Radius(bubblePrefabs[0]))));
+        return Mathf.Max(1, Mathf.FloorToInt(Room().width / (2f * Radius(bubblePrefabs[0]))));
+    }
+
+    /// <summary>
+    /// Where the layouts lie: between the walls ContectEdge placed, or on the screen where a scene has none.
+    /// </summary>
+    static Rect Room()
+    {
+        ContectEdge edge = FindObjectOfType<ContectEdge>();
+        if (edge != null)
+            return Rect.MinMaxRect(edge.leftWall.position.x + edge.leftWidth / 2, edge.bottomWall.position.y + edge.bottomWidth / 2,
+                edge.rightWall.position.x - edge.rightWidth / 2, edge.topWall.position.y - edge.topWidth / 2);
+        Vector3 lb = Camera.main.ScreenToWorldPoint(Vector3.zero);
+        Vector3 rt = Camera.main.ScreenToWorldPoint(new Vector3(Screen.width, Screen.height, 0));
+        return Rect.MinMaxRect(lb.x, lb.y, rt.x, rt.y);
     }
 
     /// <summary>
@@ -397,106 +410,6 @@ public class BubbleManager : MonoBehaviour
                 return true;
         }
         return false;
-    }
-
-    #endregion
-
-    #region Settling
-
-    /// <summary>
-    /// The walls stand 5 units inside the screen's sides, where ContectEdge puts them.
-    /// </summary>
-    static Rect Walls()
-    {
-        Camera cam = Camera.main;
-        if (cam == null)
-            return Rect.MinMaxRect(-235, -400, 235, 400);
-        Vector3 lb = cam.ScreenToWorldPoint(Vector3.zero);
-        Vector3 rt = cam.ScreenToWorldPoint(new Vector3(Screen.width, Screen.height, 0));
-        return Rect.MinMaxRect(lb.x + 5, lb.y, rt.x - 5, rt.y);
-    }
-
-    /// <summary>
-    /// One step of falling and settling: each bubble moves by its velocity and the gravity, then
-    /// overlaps and walls push it back a few times (a bubble rolling along a wall climbs the one
-    /// ahead), and the move made becomes its velocity.
-    /// </summary>
-    void Settle(float _dt)
-    {
-        int n = bubbleList.Count;
-        if (n == 0)
-            return;
-        Rect walls = Walls();
-        Vector2 g = Physics2D.gravity;
-        Vector2[] p = new Vector2[n];
-        Vector2[] o = new Vector2[n];
-        float[] r = new float[n];
-        Rigidbody2D[] body = new Rigidbody2D[n];
-        for (int i = 0; i < n; i++)
-        {
-            body[i] = bubbleList[i].GetComponent<Rigidbody2D>();
-            o[i] = bubbleList[i].transform.position;
-            r[i] = Radius(bubbleList[i]);
-            Vector2 v = (body[i] != null ? body[i].velocity : Vector2.zero) + g * _dt;
-            p[i] = o[i] + v * _dt;
-        }
-        for (int it = 0; it < 6; it++)
-        {
-            for (int i = 0; i < n; i++)
-            {
-                for (int j = i + 1; j < n; j++)
-                {
-                    Vector2 d = p[j] - p[i];
-                    float min = r[i] + r[j];
-                    float dd = d.sqrMagnitude;
-                    if (dd >= min * min)
-                        continue;
-                    float dist = Mathf.Sqrt(dd);
-                    Vector2 push = (dist > 0.001f ? d / dist : Vector2.right) * ((min - dist) * 0.5f);
-                    p[i] -= push;
-                    p[j] += push;
-                    Roll(p, r, i, j, min - dist, g, walls);
-                }
-            }
-            for (int i = 0; i < n; i++)
-            {
-                p[i].x = Mathf.Clamp(p[i].x, walls.xMin + r[i], walls.xMax - r[i]);
-                p[i].y = Mathf.Clamp(p[i].y, walls.yMin + r[i], walls.yMax - r[i]);
-            }
-        }
-        for (int i = 0; i < n; i++)
-        {
-            Vector2 v = Vector2.ClampMagnitude((p[i] - o[i]) / _dt * 0.98f, 1200f);
-            if (body[i] != null)
-                body[i].velocity = v;
-            bubbleList[i].transform.position = new Vector3(p[i].x, p[i].y, 0);
-        }
-    }
-
-    /// <summary>
-    /// Bubbles pressed on a wall and rolling along it climb the one ahead, as round bubbles do:
-    /// the one behind lifts off the wall by part of their overlap, the more the board leans.
-    /// </summary>
-    static void Roll(Vector2[] _p, float[] _r, int _i, int _j, float _lift, Vector2 _g, Rect _walls)
-    {
-        _lift *= Mathf.Min(Mathf.Abs(_g.x), Mathf.Abs(_g.y)) / Mathf.Max(_g.magnitude, 0.001f);
-        if (_lift <= 0f)
-            return;
-        if (OnWall(_p[_i].y, _r[_i], _g.y, _walls.yMin, _walls.yMax) && OnWall(_p[_j].y, _r[_j], _g.y, _walls.yMin, _walls.yMax))
-        {
-            int rear = (_p[_j].x - _p[_i].x) * _g.x < 0 ? _j : _i;
-            _p[rear].y -= Mathf.Sign(_g.y) * _lift;
-        }
-        if (OnWall(_p[_i].x, _r[_i], _g.x, _walls.xMin, _walls.xMax) && OnWall(_p[_j].x, _r[_j], _g.x, _walls.xMin, _walls.xMax))
-        {
-            int rear = (_p[_j].y - _p[_i].y) * _g.y < 0 ? _j : _i;
-            _p[rear].x -= Mathf.Sign(_g.x) * _lift;
-        }
-    }
-
-    static bool OnWall(float _v, float _r, float _g, float _min, float _max)
-    {
-        return _g < 0 ? _v <= _min + _r + 1f : _v >= _max - _r - 1f;
     }
 
     #endregion

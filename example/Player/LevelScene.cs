@@ -6,14 +6,14 @@ namespace Player
 {
     /// <summary>
     /// A normal level: BD with its bubble adder and tilt input, the board, the boxes UIManager
-    /// drives, the item box, the buy dialog, the walls at the screen's edges and the frame lock.
+    /// drives, the item box, the buy dialog and the frame lock.
     /// </summary>
     public static class LevelScene
     {
         public static void Build()
         {
             Scenes.GameData();
-            Camera cam = Scenes.MainCamera();
+            Scenes.MainCamera();
             Scenes.Audio();
             GameObject canvas = Obj("Canvas");
             GameObject prefabs = Obj("Prefabs", (Component)null, false);
@@ -82,19 +82,16 @@ namespace Player
             ui.boxes = new NBUIBox[] { hud, game, pause, failed, start, complete };
             Scenes.BuyDialog(canvas);
 
-            ContectEdge edge = Add<ContectEdge>("Walls");
-            edge.mainCamera = cam;
-            edge.leftWidth = edge.rightWidth = edge.topWidth = edge.bottomWidth = 20;
             FrameLock frame = Add<FrameLock>("FrameLock");
             frame.lockFrame = true;
             frame.maxFrame = 50;
 
-            Placeholders(canvas, bd.gameObject, edge.gameObject, prefabs);
+            Placeholders(canvas, bd.gameObject, prefabs);
         }
 
         /// <summary>
         /// The board and its bubbles: normal, stone and special, on the Bubble layer (8) with the
-        /// Bubble tag, and the score tip.
+        /// Bubble tag, the score tip, and the walls ContectEdge places (2D boxes as thick as its widths).
         /// </summary>
         public static BubbleManager Board(GameObject _prefabs)
         {
@@ -110,6 +107,13 @@ namespace Player
             BDScoreTip tip = Add<BDScoreTip>("ScoreTip", _prefabs);
             tip.TextUI = Label("text", tip);
             board.scoreTip = tip;
+            ContectEdge edge = Add<ContectEdge>("Walls");
+            edge.mainCamera = Camera.main;
+            edge.leftWidth = edge.rightWidth = edge.topWidth = edge.bottomWidth = 20;
+            Placeholders(edge.gameObject);
+            Transform[] walls = { edge.leftWall, edge.rightWall, edge.topWall, edge.bottomWall };
+            for (int i = 0; i < 4; i++)
+                walls[i].gameObject.AddComponent<BoxCollider2D>().size = i < 2 ? new Vector2(20, 1000) : new Vector2(1000, 20);
             return board;
         }
 

@@ -1,5 +1,5 @@
 // UnityEngine stand-in (part of stubs/, replacing the Unity engine which can't be had):
-// Camera, audio, renderers, canvas group and the plain physics (values kept, circle/sphere overlap tests).
+// Camera, audio, renderers, canvas group and the physics (the 2D step, circle/sphere overlap tests).
 using System;
 using System.Collections.Generic;
 
@@ -61,18 +61,14 @@ public class Renderer : Component
 
 public sealed class CanvasGroup : Behaviour { public float alpha = 1; public bool interactable = true, blocksRaycasts = true, ignoreParentGroups; }
 
-// ---- physics: values only; nothing integrates ----
-public enum RigidbodyType2D { Dynamic, Kinematic, Static }
+// ---- physics: Physics2D.Step moves the 2D bodies; 3D keeps values ----
 public enum ForceMode2D { Force, Impulse }
 public enum ForceMode { Force, Impulse }
 
 public sealed class Rigidbody2D : Component
 {
 	public Vector2 velocity;
-	public float angularVelocity, gravityScale = 1, mass = 1;
-	public RigidbodyType2D bodyType;
-	public bool simulated = true;
-	public bool isKinematic { get => bodyType == RigidbodyType2D.Kinematic; set => bodyType = value ? RigidbodyType2D.Kinematic : RigidbodyType2D.Dynamic; }
+	public float gravityScale = 1, mass = 1;
 	public void AddForce(Vector2 force, ForceMode2D mode = ForceMode2D.Force) { if (mass > 0) velocity += force / mass; }
 }
 
@@ -107,7 +103,7 @@ public abstract class Collider2D : Behaviour
 	public bool OverlapPoint(Vector2 point) => (point - WorldCenter).sqrMagnitude <= WorldRadius * WorldRadius;
 }
 public sealed class CircleCollider2D : Collider2D { public float radius = 0.5f; internal override float LocalRadius => radius; }
-// Treated as a circle of half its diagonal.
+// A circle of half its diagonal to triggers and Raycast; a wall to Physics2D.Step.
 public sealed class BoxCollider2D : Collider2D { public Vector2 size = Vector2.one; internal override float LocalRadius => size.magnitude / 2; }
 
 public struct RaycastHit2D
@@ -133,6 +129,74 @@ public static class Physics2D
 			if (c is Collider2D col && Usable(col) && (layerMask & (1 << col.go.layer)) != 0 && col.OverlapPoint(origin))
 				return new RaycastHit2D { collider = col, point = origin, normal = -direction.normalized };
 		return new();
+	}
+
+	// After the FixedUpdates: the bodies' circles fall (gravity times gravityScale) and move by their velocity, push
+	// each other apart and meet the walls (body-less boxes, solid across their thinner side, axis a) a few times over;
+	// the move made becomes the velocity. Triggers are not solid.
+	internal static void Step(float dt)
+	{
+		var circles = new List<CircleCollider2D>();
+		var walls = new List<(int a, float lo, float hi)>();
+		foreach (Component c in Engine.colliders)
+			if (c is Collider2D col && Usable(col) && !col.isTrigger)
+			{
+				Rigidbody2D body = col.attachedRigidbody;
+				if (body == null && col is BoxCollider2D box)
+				{
+					int a = box.size.x < box.size.y ? 0 : 1;
+					walls.Add((a, box.WorldCenter[a] - box.size[a] / 2, box.WorldCenter[a] + box.size[a] / 2));
+				}
+				else if (col is CircleCollider2D circle && body != null) circles.Add(circle);
+			}
+		int n = circles.Count;
+		Vector2[] o = new Vector2[n], p = new Vector2[n];
+		var r = new float[n];
+		for (int i = 0; i < n; i++)
+		{
+			Rigidbody2D body = circles[i].attachedRigidbody;
+			o[i] = circles[i].transform.position;
+			r[i] = circles[i].WorldRadius;
+			p[i] = o[i] + (body.velocity + gravity * body.gravityScale * dt) * dt;
+		}
+		for (int it = 0; it < 6; it++)
+		{
+			for (int i = 0; i < n; i++)
+				for (int j = i + 1; j < n; j++)
+				{
+					Vector2 d = p[j] - p[i];
+					float min = r[i] + r[j], dd = d.sqrMagnitude, dist = (float)Math.Sqrt(dd);
+					if (dd >= min * min) continue;
+					Vector2 push = (dist > 0.001f ? d / dist : Vector2.right) * ((min - dist) * 0.5f);
+					p[i] -= push;
+					p[j] += push;
+					Roll(i, j, min - dist);
+				}
+			for (int i = 0; i < n; i++)
+				foreach (var w in walls)
+				{
+					float s = o[i][w.a] < (w.lo + w.hi) / 2 ? -1 : 1, face = s < 0 ? w.lo : w.hi;
+					if ((p[i][w.a] - face) * s < r[i]) p[i][w.a] = face + s * r[i];
+				}
+		}
+		for (int i = 0; i < n; i++)
+		{
+			circles[i].attachedRigidbody.velocity = Vector2.ClampMagnitude((p[i] - o[i]) / dt * 0.98f, 1200f);
+			circles[i].transform.position = p[i];
+		}
+
+		// Two circles pressed on a wall across an axis of the gravity, rolling along it: the rear one climbs the one
+		// ahead by part of their overlap, the more the gravity leans.
+		void Roll(int i, int j, float lift)
+		{
+			lift *= Math.Min(Math.Abs(gravity.x), Math.Abs(gravity.y)) / Math.Max(gravity.magnitude, 0.001f);
+			for (int a = 1; a >= 0 && lift > 0; a--)
+			{
+				float s = Mathf.Sign(gravity[a]);
+				bool On(int k) { float q = p[k][a] + s * (r[k] + 1); return walls.Exists(w => w.a == a && q >= w.lo && q <= w.hi); }
+				if (On(i) && On(j)) p[(p[j][1 - a] - p[i][1 - a]) * gravity[1 - a] < 0 ? j : i][a] -= s * lift;
+			}
+		}
 	}
 
 	// Sends OnTriggerEnter2D / OnTriggerEnter when a pair with a trigger starts to overlap.

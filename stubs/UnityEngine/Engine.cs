@@ -323,6 +323,7 @@ internal static class Engine
 		Input.BeginFrame();
 		RunStarts();
 		ForEachLive("FixedUpdate");
+		Physics2D.Step(Time.fixedDeltaTime);
 		Physics2D.CheckTriggers();
 		foreach (GameObject g in Input.taps) if (!Object.IsNull(g) && g.activeInHierarchy) { SendToObject(g, "OnMouseDown"); PointerDown(g); }
 		Input.taps.Clear();

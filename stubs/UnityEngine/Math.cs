@@ -15,6 +15,7 @@ public struct Vector2
 	public static Vector2 down => new(0, -1);
 	public static Vector2 left => new(-1, 0);
 	public static Vector2 right => new(1, 0);
+	public float this[int i] { get => i == 0 ? x : y; set { if (i == 0) x = value; else y = value; } }
 	public float sqrMagnitude => x * x + y * y;
 	public float magnitude => (float)Math.Sqrt(x * x + y * y);
 	public Vector2 normalized { get { float m = magnitude; return m > 1e-5f ? this / m : zero; } }
