@@ -1,17 +1,12 @@
 // Replacement for the audio toolkit's AudioController / AudioObject, which can't be had here.
 // Lives in stubs/AudioToolkit. There is no sound device, so nothing is heard: it keeps which music
-// plays, whether it is paused or stopped, its pitch, and the names of the sounds played.
+// plays, whether it is paused or stopped, and its pitch.
 using System.Collections.Generic;
 
 public static class AudioController
 {
-    static readonly List<string> played = new List<string>();
-
     // The music playing or paused now; null before any music and after StopMusic.
     public static AudioObject CurrentMusic { get; private set; }
-
-    // The names of the sounds played with Play, in order.
-    public static IReadOnlyList<string> PlayedSounds => played;
 
     // Replaces the current music (volume, delay and start time don't matter without a device).
     public static AudioObject PlayMusic(string name, float volume, float delay, float startTime)
@@ -44,7 +39,6 @@ public static class AudioController
 
     public static AudioObject Play(string name, float volume, float delay, float startTime)
     {
-        played.Add(name);
         return new AudioObject(name);
     }
 }
@@ -57,6 +51,5 @@ public class AudioObject
 
     public string clipName { get; }
     public float pitch { get; set; } = 1f;
-    public bool IsPlaying => !paused && !stopped;
     public bool IsPaused => paused && !stopped;
 }

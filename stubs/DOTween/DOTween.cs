@@ -12,7 +12,7 @@ namespace DG.Tweening
     public delegate void TweenCallback();
 
     // Unset means the default ease, OutQuad (as in DOTween).
-    public enum Ease { Unset, Linear, InSine, OutQuad, InBack, OutBack, InOutBack, InBounce, OutBounce }
+    public enum Ease { Unset, Linear, InSine, InBack, OutBack, InOutBack, InBounce, OutBounce }
 
     public enum LoopType { Restart, Yoyo }
 

@@ -39,46 +39,26 @@ public class Camera : Behaviour
 	}
 }
 
-// No sound device: keeps clip, volume, pitch and whether it plays.
+// No sound device: Play does nothing.
 public class AudioSource : Behaviour
 {
-	public AudioClip clip;
-	public float volume = 1, pitch = 1;
-	public bool loop, mute;
-	bool playing;
-	public bool isPlaying => playing;
-	public void Play() => playing = true;
-	public void Stop() => playing = false;
-	public void Pause() => playing = false;
-	public void UnPause() => playing = true;
+	public void Play() { }
 }
 
-public class Renderer : Component
-{
-	public bool enabled = true;
-	public int sortingOrder;
-}
+public class Renderer : Component { }
 
-public sealed class CanvasGroup : Behaviour { public float alpha = 1; public bool interactable = true, blocksRaycasts = true, ignoreParentGroups; }
+public sealed class CanvasGroup : Behaviour { public float alpha = 1; public bool interactable = true, ignoreParentGroups; }
 
 // ---- physics: Physics2D.Step moves the 2D bodies; 3D keeps values ----
-public enum ForceMode2D { Force, Impulse }
-public enum ForceMode { Force, Impulse }
 
 public sealed class Rigidbody2D : Component
 {
 	public Vector2 velocity;
 	public float gravityScale = 1, mass = 1;
-	public void AddForce(Vector2 force, ForceMode2D mode = ForceMode2D.Force) { if (mass > 0) velocity += force / mass; }
+	public void AddForce(Vector2 force) { if (mass > 0) velocity += force / mass; }
 }
 
-public sealed class Rigidbody : Component
-{
-	public Vector3 velocity;
-	public float mass = 1;
-	public bool isKinematic, useGravity = true;
-	public void AddForce(Vector3 force, ForceMode mode = ForceMode.Force) { if (mass > 0) velocity += force / mass; }
-}
+public sealed class Rigidbody : Component { public bool isKinematic; }
 
 public abstract class Collider : Behaviour
 {
@@ -89,7 +69,6 @@ public abstract class Collider : Behaviour
 	internal float WorldRadius { get { Vector3 s = transform.lossyScale; return LocalRadius * Math.Max(Math.Abs(s.x), Math.Max(Math.Abs(s.y), Math.Abs(s.z))); } }
 }
 public sealed class SphereCollider : Collider { public float radius = 0.5f; public Vector3 center; internal override Vector3 LocalCenter => center; internal override float LocalRadius => radius; }
-public sealed class BoxCollider : Collider { public Vector3 size = Vector3.one, center; internal override Vector3 LocalCenter => center; internal override float LocalRadius => size.magnitude / 2; }
 
 public abstract class Collider2D : Behaviour
 {
@@ -99,7 +78,6 @@ public abstract class Collider2D : Behaviour
 	internal Vector2 WorldCenter => transform.TransformPoint(offset);
 	internal float WorldRadius { get { Vector3 s = transform.lossyScale; return LocalRadius * Math.Max(Math.Abs(s.x), Math.Abs(s.y)); } }
 	public Rigidbody2D attachedRigidbody => GetComponentInParent<Rigidbody2D>(true);
-	public Bounds bounds => new(WorldCenter, Vector3.one * WorldRadius * 2);
 	public bool OverlapPoint(Vector2 point) => (point - WorldCenter).sqrMagnitude <= WorldRadius * WorldRadius;
 }
 public sealed class CircleCollider2D : Collider2D { public float radius = 0.5f; internal override float LocalRadius => radius; }
@@ -111,7 +89,6 @@ public struct RaycastHit2D
 	public Collider2D collider;
 	public Vector2 point, normal;
 	public Transform transform => collider != null ? collider.transform : null;
-	public static implicit operator bool(RaycastHit2D hit) => hit.collider != null;
 }
 
 

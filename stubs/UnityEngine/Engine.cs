@@ -26,7 +26,6 @@ internal static class Engine
 	public static readonly Dictionary<string, Action> scenes = new(StringComparer.OrdinalIgnoreCase);
 	public static string activeScene = "";
 	static int loading;
-	static bool inEndOfFrame;
 
 	// ---- lifecycle ----
 	public static void Attach(Component c, GameObject go)
@@ -165,8 +164,6 @@ internal static class Engine
 			if (y is IEnumerator nested && !(y is CustomYieldInstruction)) { co.stack.Push(nested); continue; }
 			co.wait = y;
 			co.waitFrame = Time.frames;
-			co.atEndOfFrame = y is WaitForEndOfFrame;
-			if (co.atEndOfFrame && inEndOfFrame) co.waitFrame++;
 			if (y is WaitForSeconds w) co.until = Time.now + w.seconds;
 			return;
 		}
@@ -174,7 +171,6 @@ internal static class Engine
 
 	static bool Ready(Coroutine co)
 	{
-		if (co.atEndOfFrame) return Time.frames >= co.waitFrame;
 		if (Time.frames <= co.waitFrame) return false;
 		switch (co.wait)
 		{
@@ -186,18 +182,16 @@ internal static class Engine
 		}
 	}
 
-	static void RunCoroutines(bool endOfFrame)
+	static void RunCoroutines()
 	{
-		inEndOfFrame = endOfFrame;
 		foreach (Coroutine co in routines.ToArray())
 		{
-			if (co.done || co.atEndOfFrame != endOfFrame) continue;
+			if (co.done) continue;
 			bool ready;
 			try { ready = Ready(co); }
 			catch (Exception e) { Debug.LogException(e); EndCoroutine(co); continue; }
 			if (ready) Advance(co);
 		}
-		inEndOfFrame = false;
 	}
 
 	public static void EndCoroutine(Coroutine co) { co.done = true; routines.Remove(co); co.owner.routines?.Remove(co); }
@@ -329,12 +323,11 @@ internal static class Engine
 		Input.taps.Clear();
 		ForEachLive("Update");
 		RunInvokes();
-		RunCoroutines(false);
+		RunCoroutines();
 		ForEachLive("LateUpdate");
 		GUI.labels.Clear(); GUI.buttons.Clear();
 		ForEachLive("OnGUI");
 		GUI.pressed = null;
-		RunCoroutines(true);
 		RunDestroys();
 		Action[] now = loads.ToArray();
 		loads.Clear();

@@ -49,12 +49,8 @@ public static class EngineHost
 
 	// Key down (and held) in the next frame only.
 	public static void PressKey(KeyCode key) => Input.PressKey(key);
-	public static void SetMouse(Vector3 screenPos) => Input.mousePosition = screenPos;
-	// Moves the mouse and presses button 0 in the next frame.
-	public static void ClickMouse(Vector3 screenPos) => Input.Click(screenPos);
 	public static void SetAcceleration(Vector3 acceleration) => Input.acceleration = acceleration;
 	public static void SetGyroGravity(Vector3 gravity) => Input.gyro.gravity = gravity;
-	public static void SetTouchCount(int count) => Input.touchCount = count;
 	// Next frame: mouse over the object (main camera), button 0 down, OnMouseDown to its scripts if it is active,
 	// and OnPointerDown to the first pointer-down handler from it up its parents.
 	public static void Tap(GameObject go) => Input.Tap(go);

@@ -3,7 +3,7 @@
 
 namespace UnityEngine.EventSystems;
 
-public class UIBehaviour : MonoBehaviour { public virtual bool IsActive() => isActiveAndEnabled; }
+public class UIBehaviour : MonoBehaviour { }
 public interface IEventSystemHandler { }
 public interface IPointerDownHandler : IEventSystemHandler { void OnPointerDown(PointerEventData eventData); }
 public class EventSystem : UIBehaviour { }
@@ -12,5 +12,4 @@ public class PointerEventData : BaseEventData
 {
 	public PointerEventData(EventSystem eventSystem) : base(eventSystem) { }
 	public Vector2 position;
-	public int pointerId;
 }

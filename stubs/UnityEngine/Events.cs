@@ -8,8 +8,6 @@ namespace UnityEngine.Events;
 public delegate void UnityAction();
 public delegate void UnityAction<T0>(T0 arg0);
 public delegate void UnityAction<T0, T1>(T0 arg0, T1 arg1);
-public delegate void UnityAction<T0, T1, T2>(T0 arg0, T1 arg1, T2 arg2);
-public delegate void UnityAction<T0, T1, T2, T3>(T0 arg0, T1 arg1, T2 arg2, T3 arg3);
 
 // Listeners run in the order added; a clone's listeners on objects inside the cloned hierarchy point at the clones.
 [Serializable]
@@ -17,8 +15,6 @@ public abstract class UnityEventBase
 {
 	internal List<Delegate> calls = new();
 	protected void Add(Delegate d) { if (d != null) calls.Add(d); }
-	protected void Remove(Delegate d) { int i = calls.LastIndexOf(d); if (i >= 0) calls.RemoveAt(i); }
-	public void RemoveAllListeners() => calls.Clear();
 	protected Delegate[] Snapshot() => calls.ToArray();
 	internal UnityEventBase CloneFor(Dictionary<Object, Object> map)
 	{
@@ -32,18 +28,10 @@ public abstract class UnityEventBase
 [Serializable] public class UnityEvent : UnityEventBase
 {
 	public void AddListener(UnityAction call) => Add(call);
-	public void RemoveListener(UnityAction call) => Remove(call);
 	public void Invoke() { foreach (UnityAction a in Snapshot()) a(); }
 }
 [Serializable] public class UnityEvent<T0> : UnityEventBase
 {
 	public void AddListener(UnityAction<T0> call) => Add(call);
-	public void RemoveListener(UnityAction<T0> call) => Remove(call);
 	public void Invoke(T0 a0) { foreach (UnityAction<T0> a in Snapshot()) a(a0); }
-}
-[Serializable] public class UnityEvent<T0, T1> : UnityEventBase
-{
-	public void AddListener(UnityAction<T0, T1> call) => Add(call);
-	public void RemoveListener(UnityAction<T0, T1> call) => Remove(call);
-	public void Invoke(T0 a0, T1 a1) { foreach (UnityAction<T0, T1> a in Snapshot()) a(a0, a1); }
 }

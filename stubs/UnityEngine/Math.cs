@@ -1,5 +1,5 @@
 // UnityEngine stand-in (part of stubs/, replacing the Unity engine which can't be had):
-// vectors, quaternions, colours, Mathf, Rect, Bounds, Random, LayerMask.
+// vectors, quaternions, colours, Mathf, Rect, Random, LayerMask.
 using System;
 using System.Globalization;
 
@@ -11,22 +11,18 @@ public struct Vector2
 	public Vector2(float x, float y) { this.x = x; this.y = y; }
 	public static Vector2 zero => new(0, 0);
 	public static Vector2 one => new(1, 1);
-	public static Vector2 up => new(0, 1);
 	public static Vector2 down => new(0, -1);
-	public static Vector2 left => new(-1, 0);
 	public static Vector2 right => new(1, 0);
 	public float this[int i] { get => i == 0 ? x : y; set { if (i == 0) x = value; else y = value; } }
 	public float sqrMagnitude => x * x + y * y;
 	public float magnitude => (float)Math.Sqrt(x * x + y * y);
 	public Vector2 normalized { get { float m = magnitude; return m > 1e-5f ? this / m : zero; } }
 	public static float Distance(Vector2 a, Vector2 b) => (a - b).magnitude;
-	public static Vector2 Lerp(Vector2 a, Vector2 b, float t) { t = Mathf.Clamp01(t); return a + (b - a) * t; }
 	public static Vector2 ClampMagnitude(Vector2 v, float max) => v.sqrMagnitude > max * max ? v.normalized * max : v;
 	public static Vector2 operator +(Vector2 a, Vector2 b) => new(a.x + b.x, a.y + b.y);
 	public static Vector2 operator -(Vector2 a, Vector2 b) => new(a.x - b.x, a.y - b.y);
 	public static Vector2 operator -(Vector2 a) => new(-a.x, -a.y);
 	public static Vector2 operator *(Vector2 a, float d) => new(a.x * d, a.y * d);
-	public static Vector2 operator *(float d, Vector2 a) => new(a.x * d, a.y * d);
 	public static Vector2 operator /(Vector2 a, float d) => new(a.x / d, a.y / d);
 	public static bool operator ==(Vector2 a, Vector2 b) => (a - b).sqrMagnitude < 1e-10f;
 	public static bool operator !=(Vector2 a, Vector2 b) => !(a == b);
@@ -54,7 +50,6 @@ public struct Vector3
 	public static float Distance(Vector3 a, Vector3 b) => (a - b).magnitude;
 	public static float Dot(Vector3 a, Vector3 b) => a.x * b.x + a.y * b.y + a.z * b.z;
 	public static Vector3 Cross(Vector3 a, Vector3 b) => new(a.y * b.z - a.z * b.y, a.z * b.x - a.x * b.z, a.x * b.y - a.y * b.x);
-	public static Vector3 Lerp(Vector3 a, Vector3 b, float t) { t = Mathf.Clamp01(t); return a + (b - a) * t; }
 	public static Vector3 MoveTowards(Vector3 a, Vector3 b, float d) { Vector3 v = b - a; float m = v.magnitude; return m <= d || m == 0 ? b : a + v / m * d; }
 	public static Vector3 Scale(Vector3 a, Vector3 b) => new(a.x * b.x, a.y * b.y, a.z * b.z);
 	public static float Angle(Vector3 a, Vector3 b)
@@ -64,7 +59,6 @@ public struct Vector3
 	}
 	public static Vector3 operator +(Vector3 a, Vector3 b) => new(a.x + b.x, a.y + b.y, a.z + b.z);
 	public static Vector3 operator -(Vector3 a, Vector3 b) => new(a.x - b.x, a.y - b.y, a.z - b.z);
-	public static Vector3 operator -(Vector3 a) => new(-a.x, -a.y, -a.z);
 	public static Vector3 operator *(Vector3 a, float d) => new(a.x * d, a.y * d, a.z * d);
 	public static Vector3 operator *(float d, Vector3 a) => new(a.x * d, a.y * d, a.z * d);
 	public static Vector3 operator /(Vector3 a, float d) => new(a.x / d, a.y / d, a.z / d);
@@ -73,12 +67,6 @@ public struct Vector3
 	public override bool Equals(object o) => o is Vector3 v && v == this;
 	public override int GetHashCode() => HashCode.Combine(x, y, z);
 	public override string ToString() => "(" + Fmt.F(x) + ", " + Fmt.F(y) + ", " + Fmt.F(z) + ")";
-}
-
-public struct Vector4
-{
-	public float x, y, z, w;
-	public Vector4(float x, float y, float z, float w) { this.x = x; this.y = y; this.z = z; this.w = w; }
 }
 
 internal static class Fmt
@@ -100,31 +88,6 @@ public struct Quaternion
 	}
 	public static Quaternion Euler(float x, float y, float z) =>
 		AngleAxis(y, Vector3.up) * AngleAxis(x, Vector3.right) * AngleAxis(z, Vector3.forward);
-	public static Quaternion Euler(Vector3 e) => Euler(e.x, e.y, e.z);
-
-	public Vector3 eulerAngles
-	{
-		get
-		{
-			double sx = 2.0 * (w * x - y * z);
-			double ex, ey, ez;
-			if (Math.Abs(sx) > 0.99999)
-			{   // gimbal lock: put the whole turn into y
-				ex = Math.Sign(sx) * Math.PI / 2;
-				ey = Math.Atan2(-2.0 * (x * z - w * y), 1 - 2.0 * (y * y + z * z));
-				ez = 0;
-			}
-			else
-			{
-				ex = Math.Asin(sx);
-				ey = Math.Atan2(2.0 * (w * y + x * z), 1 - 2.0 * (x * x + y * y));
-				ez = Math.Atan2(2.0 * (w * z + x * y), 1 - 2.0 * (x * x + z * z));
-			}
-			return new(Wrap(ex), Wrap(ey), Wrap(ez));
-		}
-		set { this = Euler(value); }
-	}
-	static float Wrap(double rad) { double d = rad * 180 / Math.PI % 360; if (d < 0) d += 360; if (d >= 359.9999) d = 0; return (float)d; }
 
 	public static Quaternion Inverse(Quaternion q) { float n = q.x * q.x + q.y * q.y + q.z * q.z + q.w * q.w; if (n < 1e-12f) n = 1; return new(-q.x / n, -q.y / n, -q.z / n, q.w / n); }
 	public static float Dot(Quaternion a, Quaternion b) => a.x * b.x + a.y * b.y + a.z * b.z + a.w * b.w;
@@ -174,18 +137,7 @@ public struct Color
 	public Color(float r, float g, float b, float a) { this.r = r; this.g = g; this.b = b; this.a = a; }
 	public Color(float r, float g, float b) : this(r, g, b, 1) { }
 	public static Color white => new(1, 1, 1);
-	public static Color black => new(0, 0, 0);
 	public static Color red => new(1, 0, 0);
-	public static Color green => new(0, 1, 0);
-	public static Color blue => new(0, 0, 1);
-	public static Color yellow => new(1, 0.92156863f, 0.015686275f);
-	public static Color cyan => new(0, 1, 1);
-	public static Color magenta => new(1, 0, 1);
-	public static Color gray => new(0.5f, 0.5f, 0.5f);
-	public static Color grey => gray;
-	public static Color clear => new(0, 0, 0, 0);
-	public static Color Lerp(Color x, Color y, float t) { t = Mathf.Clamp01(t); return new(x.r + (y.r - x.r) * t, x.g + (y.g - x.g) * t, x.b + (y.b - x.b) * t, x.a + (y.a - x.a) * t); }
-	public static Color operator *(Color x, float d) => new(x.r * d, x.g * d, x.b * d, x.a * d);
 	public static bool operator ==(Color x, Color y) => Math.Abs(x.r - y.r) + Math.Abs(x.g - y.g) + Math.Abs(x.b - y.b) + Math.Abs(x.a - y.a) < 1e-5f;
 	public static bool operator !=(Color x, Color y) => !(x == y);
 	public override bool Equals(object o) => o is Color c && c == this;
@@ -195,32 +147,20 @@ public struct Color
 
 public static class Mathf
 {
-	public const float PI = (float)Math.PI, Infinity = float.PositiveInfinity, NegativeInfinity = float.NegativeInfinity;
-	public const float Deg2Rad = PI / 180f, Rad2Deg = 180f / PI, Epsilon = float.Epsilon;
+	public const float PI = (float)Math.PI;
+	public const float Rad2Deg = 180f / PI;
 	public static float Abs(float f) => Math.Abs(f);
-	public static int Abs(int v) => Math.Abs(v);
-	public static float Min(float a, float b) => a < b ? a : b;
 	public static int Min(int a, int b) => a < b ? a : b;
-	public static float Max(float a, float b) => a > b ? a : b;
 	public static int Max(int a, int b) => a > b ? a : b;
 	public static float Clamp(float v, float min, float max) => v < min ? min : v > max ? max : v;
 	public static int Clamp(int v, int min, int max) => v < min ? min : v > max ? max : v;
 	public static float Clamp01(float v) => Clamp(v, 0, 1);
 	public static float Floor(float f) => (float)Math.Floor(f);
 	public static int FloorToInt(float f) => (int)Math.Floor(f);
-	public static int CeilToInt(float f) => (int)Math.Ceiling(f);
-	public static int RoundToInt(float f) => (int)Math.Round(f, MidpointRounding.ToEven);
-	public static float Sqrt(float f) => (float)Math.Sqrt(f);
 	public static float Pow(float f, float p) => (float)Math.Pow(f, p);
-	public static float Log(float f) => (float)Math.Log(f);
 	public static float Log(float f, float p) => (float)Math.Log(f, p);
-	public static float Sin(float f) => (float)Math.Sin(f);
-	public static float Cos(float f) => (float)Math.Cos(f);
 	public static float Atan2(float y, float x) => (float)Math.Atan2(y, x);
 	public static float Sign(float f) => f >= 0 ? 1 : -1;
-	public static float Lerp(float a, float b, float t) => a + (b - a) * Clamp01(t);
-	public static float MoveTowards(float c, float t, float d) => Math.Abs(t - c) <= d ? t : c + Sign(t - c) * d;
-	public static bool Approximately(float a, float b) => Math.Abs(b - a) < Math.Max(1e-6f * Math.Max(Math.Abs(a), Math.Abs(b)), 1e-7f);
 }
 
 public struct Rect
@@ -228,20 +168,8 @@ public struct Rect
 	public float x, y, width, height;
 	public Rect(float x, float y, float width, float height) { this.x = x; this.y = y; this.width = width; this.height = height; }
 	public static Rect MinMaxRect(float xmin, float ymin, float xmax, float ymax) => new(xmin, ymin, xmax - xmin, ymax - ymin);
-	public float xMin => x; public float yMin => y; public float xMax => x + width; public float yMax => y + height;
-	public Vector2 center => new(x + width / 2, y + height / 2);
-	public bool Contains(Vector2 p) => p.x >= x && p.x < x + width && p.y >= y && p.y < y + height;
+	public float yMin => y;
 	public override string ToString() => string.Format(CultureInfo.InvariantCulture, "(x:{0:F2}, y:{1:F2}, width:{2:F2}, height:{3:F2})", x, y, width, height);
-}
-
-public struct Bounds
-{
-	public Vector3 center, extents;
-	public Bounds(Vector3 center, Vector3 size) { this.center = center; extents = size * 0.5f; }
-	public Vector3 size => extents * 2;
-	public Vector3 min => center - extents;
-	public Vector3 max => center + extents;
-	public bool Contains(Vector3 p) { Vector3 a = min, b = max; return p.x >= a.x && p.x <= b.x && p.y >= a.y && p.y <= b.y && p.z >= a.z && p.z <= b.z; }
 }
 
 // Seeded random numbers (EngineHost.Reset seeds it with 1 so runs repeat).
@@ -254,16 +182,11 @@ public static class Random
 	// Float in [min, max], both ends included.
 	public static float Range(float min, float max) => min + (max - min) * value;
 	public static float value => (float)(rng.Next(0, 16777217) / 16777216.0);
-	public static Vector2 insideUnitCircle { get { double a = rng.NextDouble() * 2 * Math.PI, r = Math.Sqrt(rng.NextDouble()); return new Vector2((float)(Math.Cos(a) * r), (float)(Math.Sin(a) * r)); } }
 }
 
 public struct LayerMask
 {
-	static readonly string[] names = new string[32];
-	static LayerMask() { names[0] = "Default"; names[1] = "TransparentFX"; names[2] = "Ignore Raycast"; names[4] = "Water"; names[5] = "UI"; names[8] = "Bubble"; }
 	public int value;
 	public static implicit operator int(LayerMask m) => m.value;
 	public static implicit operator LayerMask(int v) => new LayerMask { value = v };
-	public static int NameToLayer(string name) => Array.IndexOf(names, name);
-	public static int GetMask(params string[] layers) { int m = 0; foreach (string n in layers) { int l = NameToLayer(n); if (l >= 0) m |= 1 << l; } return m; }
 }

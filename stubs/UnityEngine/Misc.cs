@@ -13,16 +13,13 @@ public class AsyncOperation : YieldInstruction
 {
 	volatile bool done;
 	public bool isDone => done;
-	public float progress => done ? 1 : 0;
 	internal void Finish() => done = true;
 }
 
 public class WWWForm
 {
 	readonly List<KeyValuePair<string, string>> fields = new();
-	public Dictionary<string, string> headers => new Dictionary<string, string> { { "Content-Type", "application/x-www-form-urlencoded" } };
 	public void AddField(string fieldName, string value) => fields.Add(new KeyValuePair<string, string>(fieldName, value ?? ""));
-	public void AddField(string fieldName, int i) => AddField(fieldName, i.ToString(System.Globalization.CultureInfo.InvariantCulture));
 	public byte[] data
 	{
 		get
@@ -83,9 +80,7 @@ public class WWW : CustomYieldInstruction, IDisposable
 	}
 	static bool InFlight { get { lock (inFlight) return inFlight.Count > 0; } }
 	public bool isDone => done;
-	public float progress => done ? 1 : 0;
 	public string error => done ? err : null;
-	public byte[] bytes => done ? result : new byte[0];
 	public string text => done ? TextAsset.Decode(result) : "";
 	public override bool keepWaiting => !done;
 	public void Dispose() { }
@@ -96,7 +91,6 @@ public class AndroidJavaObject
 {
 	public AndroidJavaObject(string className, params object[] args) { }
 	static T Default<T>() => typeof(AndroidJavaObject).IsAssignableFrom(typeof(T)) ? (T)(object)new AndroidJavaObject("") : default(T);
-	public void Call(string methodName, params object[] args) { }
 	public T Call<T>(string methodName, params object[] args) => Default<T>();
 	public void CallStatic(string methodName, params object[] args) { }
 	public T GetStatic<T>(string fieldName) => Default<T>();
@@ -106,12 +100,11 @@ public class AndroidJavaProxy
 {
 	public readonly string javaInterface;
 	public AndroidJavaProxy(string javaInterface) { this.javaInterface = javaInterface; }
-	public virtual AndroidJavaObject Invoke(string methodName, object[] args) => null;
 }
 
 // IMGUI: OnGUI runs once a frame after LateUpdate; the texts of the labels it draws are kept for the host
 // (EngineHost.GuiLabels). A button is pressed in the OnGUI after the host clicked its label (EngineHost.ClickGuiButton).
-public class GUIStyleState { public Texture2D background; public Color textColor = Color.white; }
+public class GUIStyleState { public Texture2D background; }
 public class GUIStyle
 {
 	public GUIStyleState normal = new();
@@ -122,21 +115,8 @@ public static class GUI
 {
 	internal static readonly List<string> labels = new(), buttons = new();
 	internal static string pressed;
-	public static void Label(Rect position, string text) { if (!string.IsNullOrEmpty(text)) labels.Add(text); }
-	public static void Label(Rect position, string text, GUIStyle style) => Label(position, text);
+	public static void Label(Rect position, string text, GUIStyle style) { if (!string.IsNullOrEmpty(text)) labels.Add(text); }
 	public static bool Button(Rect position, string text) { buttons.Add(text); return text == pressed; }
 }
-public enum TextAnchor { UpperLeft, UpperCenter, UpperRight, MiddleLeft, MiddleCenter, MiddleRight, LowerLeft, LowerCenter, LowerRight }
-public enum FontStyle { Normal, Bold, Italic, BoldAndItalic }
 
-public enum KeyCode
-{
-	None = 0, Backspace = 8, Tab = 9, Clear = 12, Return = 13, Pause = 19, Escape = 27, Space = 32,
-	Alpha0 = 48, Alpha1, Alpha2, Alpha3, Alpha4, Alpha5, Alpha6, Alpha7, Alpha8, Alpha9,
-	A = 97, B, C, D, E, F, G, H, I, J, K, L, M, N, O, P, Q, R, S, T, U, V, W, X, Y, Z, Delete = 127,
-	Keypad0 = 256, Keypad1, Keypad2, Keypad3, Keypad4, Keypad5, Keypad6, Keypad7, Keypad8, Keypad9, KeypadEnter = 271,
-	UpArrow = 273, DownArrow, RightArrow, LeftArrow, Insert, Home, End, PageUp, PageDown,
-	F1 = 282, F2, F3, F4, F5, F6, F7, F8, F9, F10, F11, F12, Menu = 319,
-	RightShift = 303, LeftShift, RightControl, LeftControl, RightAlt, LeftAlt,
-	Mouse0 = 323, Mouse1, Mouse2
-}
+public enum KeyCode { C = 99, E = 101, G = 103, J = 106, K = 107, P = 112, S = 115 }

@@ -14,13 +14,11 @@ public class Object
 	[NonSerialized] string objName = "";
 
 	public virtual string name { get => objName; set => objName = value ?? ""; }
-	public int GetInstanceID() => id;
 	internal Object Copy() { var o = (Object)MemberwiseClone(); o.id = ++nextId; return o; }
 	internal static bool IsNull(Object o) => ReferenceEquals(o, null) || o.dead;
 
 	public static bool operator ==(Object a, Object b) { bool an = IsNull(a), bn = IsNull(b); return an || bn ? an && bn : ReferenceEquals(a, b); }
 	public static bool operator !=(Object a, Object b) => !(a == b);
-	public static implicit operator bool(Object o) => !IsNull(o);
 	public override bool Equals(object o) => o is Object u ? this == u : o == null && dead;
 	public override int GetHashCode() => id;
 	public override string ToString() => name + " (" + GetType().FullName + ")";
@@ -36,14 +34,9 @@ public class Object
 
 	public static T Instantiate<T>(T original) where T : Object => (T)Engine.Clone(original, null, false, null, null);
 	public static T Instantiate<T>(T original, Transform parent) where T : Object => (T)Engine.Clone(original, parent, false, null, null);
-	public static T Instantiate<T>(T original, Transform parent, bool worldPositionStays) where T : Object => (T)Engine.Clone(original, parent, worldPositionStays, null, null);
-	public static T Instantiate<T>(T original, Vector3 position, Quaternion rotation) where T : Object => (T)Engine.Clone(original, null, true, position, rotation);
-	public static T Instantiate<T>(T original, Vector3 position, Quaternion rotation, Transform parent) where T : Object => (T)Engine.Clone(original, parent, true, position, rotation);
 
 	public static T FindObjectOfType<T>() => FindObjectOfType<T>(false);
 	public static T FindObjectOfType<T>(bool includeInactive) { foreach (object o in Engine.FindAll(typeof(T), includeInactive)) return (T)o; return default(T); }
-	public static T[] FindObjectsOfType<T>() => FindObjectsOfType<T>(false);
-	public static T[] FindObjectsOfType<T>(bool includeInactive) { var l = new List<T>(); foreach (object o in Engine.FindAll(typeof(T), includeInactive)) l.Add((T)o); return l.ToArray(); }
 }
 
 public sealed class GameObject : Object
@@ -55,7 +48,6 @@ public sealed class GameObject : Object
 	int objLayer;
 	string objTag = "Untagged";
 
-	public GameObject() : this("New Game Object") { }
 	public GameObject(string name)
 	{
 		this.name = name;
@@ -64,7 +56,6 @@ public sealed class GameObject : Object
 		tr.awoken = true;
 		Engine.objects.Add(this);
 	}
-	public GameObject(string name, params Type[] components) : this(name) { foreach (Type t in components) AddComponent(t); }
 
 	public Transform transform => tr;
 	public GameObject gameObject => this;
@@ -89,8 +80,7 @@ public sealed class GameObject : Object
 		if (type == null || type.IsAbstract || !typeof(Component).IsAssignableFrom(type)) { Debug.LogError("AddComponent: cannot add " + type); return null; }
 		if (typeof(Transform).IsAssignableFrom(type)) return tr;
 		foreach (RequireComponent rc in type.GetCustomAttributes(typeof(RequireComponent), true))
-			foreach (Type r in new[] { rc.m_Type0, rc.m_Type1, rc.m_Type2 })
-				if (r != null && !r.IsAbstract && GetComponent(r) == null) AddComponent(r);
+			if (rc.m_Type0 != null && !rc.m_Type0.IsAbstract && GetComponent(rc.m_Type0) == null) AddComponent(rc.m_Type0);
 		var c = (Component)Activator.CreateInstance(type, true);
 		Engine.Attach(c, this);
 		Engine.Created(c);
@@ -115,22 +105,7 @@ public sealed class GameObject : Object
 		foreach (Transform k in g.tr.kids) { Collect(k.go, inactive, into, first); if (first && into.Count > 0) return; }
 	}
 
-	// Active object by name, or by path "a/b/c" from a root.
-	public static GameObject Find(string name)
-	{
-		if (name == null) return null;
-		if (name.Contains("/"))
-		{
-			string[] p = name.Trim('/').Split(new[] { '/' }, 2);
-			foreach (GameObject r in Engine.Roots())
-				if (r.name == p[0]) { Transform t = r.tr.Find(p[1]); if (t != null && t.go.activeInHierarchy) return t.go; }
-			return null;
-		}
-		foreach (GameObject g in Engine.objects.ToArray()) if (!g.dead && g.name == name && g.activeInHierarchy) return g;
-		return null;
-	}
 	public static GameObject FindWithTag(string tag) { foreach (GameObject g in Engine.objects) if (!g.dead && g.objTag == tag && g.activeInHierarchy) return g; return null; }
-	public static GameObject FindGameObjectWithTag(string tag) => FindWithTag(tag);
 }
 
 public class Component : Object
@@ -144,7 +119,6 @@ public class Component : Object
 	public string tag { get => go.tag; set => go.tag = value; }
 	public bool CompareTag(string t) => go.CompareTag(t);
 	public T GetComponent<T>() => go.GetComponent<T>();
-	public Component GetComponent(Type type) => go.GetComponent(type);
 	public T[] GetComponents<T>() => go.GetComponents<T>();
 	public T GetComponentInChildren<T>(bool includeInactive = false) => go.GetComponentInChildren<T>(includeInactive);
 	public T[] GetComponentsInChildren<T>(bool includeInactive = false) => go.GetComponentsInChildren<T>(includeInactive);
@@ -165,17 +139,10 @@ public class MonoBehaviour : Behaviour
 	[NonSerialized] internal List<Coroutine> routines;
 
 	public Coroutine StartCoroutine(IEnumerator routine) => Engine.StartCoroutine(this, routine);
-	public void StopCoroutine(Coroutine routine) { if (routine != null && routine.owner == this) Engine.EndCoroutine(routine); }
-	public void StopCoroutine(IEnumerator routine) { if (routines != null) foreach (Coroutine c in routines.ToArray()) if (c.root == routine) Engine.EndCoroutine(c); }
 	public void StopAllCoroutines() => Engine.StopCoroutines(this);
 
 	public void Invoke(string methodName, float time) => Engine.AddInvoke(this, methodName, time, -1);
-	public void InvokeRepeating(string methodName, float time, float repeatRate) => Engine.AddInvoke(this, methodName, time, repeatRate);
 	public void CancelInvoke() => Engine.invokes.RemoveAll(i => i.owner == this);
-	public void CancelInvoke(string methodName) => Engine.invokes.RemoveAll(i => i.owner == this && i.method == methodName);
-	public bool IsInvoking() => Engine.invokes.Exists(i => i.owner == this);
-	public bool IsInvoking(string methodName) => Engine.invokes.Exists(i => i.owner == this && i.method == methodName);
-	public static void print(object message) => Debug.Log(message);
 }
 
 public class YieldInstruction { }
@@ -184,13 +151,12 @@ public sealed class Coroutine : YieldInstruction
 	internal MonoBehaviour owner;
 	internal IEnumerator root;
 	internal readonly Stack<IEnumerator> stack = new();
-	internal bool done, atEndOfFrame;
+	internal bool done;
 	internal object wait;
 	internal int waitFrame;
 	internal double until;
 }
 public sealed class WaitForSeconds : YieldInstruction { internal float seconds; public WaitForSeconds(float seconds) { this.seconds = seconds; } }
-public sealed class WaitForEndOfFrame : YieldInstruction { }
 public abstract class CustomYieldInstruction : IEnumerator
 {
 	public abstract bool keepWaiting { get; }
@@ -198,9 +164,8 @@ public abstract class CustomYieldInstruction : IEnumerator
 	public bool MoveNext() => keepWaiting;
 	public void Reset() { }
 }
-public sealed class WaitUntil : CustomYieldInstruction { readonly Func<bool> f; public WaitUntil(Func<bool> predicate) { f = predicate; } public override bool keepWaiting => !f(); }
 
-public enum Space { World, Self }
+public enum Space { Self }
 
 [AttributeUsage(AttributeTargets.Field)] public sealed class SerializeField : Attribute { }
 [AttributeUsage(AttributeTargets.Field)] public sealed class HideInInspector : Attribute { }
@@ -208,14 +173,10 @@ public enum Space { World, Self }
 public sealed class HeaderAttribute : PropertyAttribute { public HeaderAttribute(string header) { } }
 public sealed class TooltipAttribute : PropertyAttribute { public TooltipAttribute(string tooltip) { } }
 public sealed class RangeAttribute : PropertyAttribute { public RangeAttribute(float min, float max) { } }
-public sealed class SpaceAttribute : PropertyAttribute { public SpaceAttribute() { } public SpaceAttribute(float height) { } }
-public sealed class TextAreaAttribute : PropertyAttribute { public TextAreaAttribute() { } public TextAreaAttribute(int minLines, int maxLines) { } }
 [AttributeUsage(AttributeTargets.Class, AllowMultiple = true, Inherited = true)]
 public sealed class RequireComponent : Attribute
 {
-	public Type m_Type0, m_Type1, m_Type2;
+	public Type m_Type0;
 	public RequireComponent(Type requiredComponent) { m_Type0 = requiredComponent; }
-	public RequireComponent(Type requiredComponent, Type requiredComponent2) : this(requiredComponent) { m_Type1 = requiredComponent2; }
-	public RequireComponent(Type requiredComponent, Type requiredComponent2, Type requiredComponent3) : this(requiredComponent, requiredComponent2) { m_Type2 = requiredComponent3; }
 }
 [AttributeUsage(AttributeTargets.Class)] public sealed class ExecuteInEditMode : Attribute { }

@@ -4,17 +4,9 @@ namespace UnityEngine.SceneManagement;
 
 public enum LoadSceneMode { Single, Additive }
 
-public struct Scene
-{
-	public string name { get; internal set; }
-	public bool isLoaded => !string.IsNullOrEmpty(name);
-	public bool IsValid() => isLoaded;
-}
-
 // Loads run at the end of the current frame and call the builder the host registered for the name.
 public static class SceneManager
 {
-	public static Scene GetActiveScene() => new Scene { name = Engine.activeScene };
 	public static void LoadScene(string sceneName) => LoadScene(sceneName, LoadSceneMode.Single);
 	public static void LoadScene(string sceneName, LoadSceneMode mode)
 	{

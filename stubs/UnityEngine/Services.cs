@@ -11,26 +11,14 @@ namespace UnityEngine;
 // Fixed frame step: every frame lasts 0.02 s (times timeScale); FixedUpdate runs once per frame.
 public static class Time
 {
-	internal static double now, unscaledNow;
+	internal static double now;
 	internal static int frames;
 	public static float deltaTime => Engine.Step * timeScale;
-	public static float unscaledDeltaTime => Engine.Step;
 	public static float fixedDeltaTime { get; set; } = Engine.Step;
 	public static float time => (float)now;
-	public static float unscaledTime => (float)unscaledNow;
-	public static float realtimeSinceStartup => (float)unscaledNow;
 	public static float timeScale { get; set; } = 1;
-	public static int frameCount => frames;
-	internal static void Advance() { now += Engine.Step * timeScale; unscaledNow += Engine.Step; frames++; }
-	internal static void ResetState() { now = unscaledNow = 0; frames = 0; timeScale = 1; fixedDeltaTime = Engine.Step; }
-}
-
-public enum TouchPhase { Began, Moved, Stationary, Ended, Canceled }
-public struct Touch
-{
-	public int fingerId;
-	public Vector2 position;
-	public TouchPhase phase;
+	internal static void Advance() { now += Engine.Step * timeScale; frames++; }
+	internal static void ResetState() { now = 0; frames = 0; timeScale = 1; fixedDeltaTime = Engine.Step; }
 }
 
 public class Gyroscope
@@ -40,32 +28,25 @@ public class Gyroscope
 	public Quaternion attitude = Quaternion.identity;
 }
 
-// Input as the host sets it (EngineHost.PressKey, ClickMouse, Tap, SetAcceleration...).
+// Input as the host sets it (EngineHost.PressKey, Tap, SetAcceleration...).
 public static class Input
 {
-	static HashSet<KeyCode> queued = new(), down = new(), held = new(), up = new();
-	static bool clickQueued, mDown, mHeld, mUp;
+	static HashSet<KeyCode> queued = new(), down = new();
+	static bool clickQueued, mDown;
 	internal static readonly List<GameObject> pendingTaps = new(), taps = new();
 	public static Vector3 mousePosition { get; internal set; }
 	public static Vector3 acceleration { get; internal set; } = new Vector3(0, -1, 0);
 	public static int touchCount { get; internal set; }
 	public static Gyroscope gyro { get; private set; } = new Gyroscope();
-	public static bool compensateSensors { get; set; } = true;
 	public static bool GetKeyDown(KeyCode key) => down.Contains(key);
-	public static bool GetKey(KeyCode key) => held.Contains(key);
-	public static bool GetKeyUp(KeyCode key) => up.Contains(key);
 	public static bool GetMouseButtonDown(int button) => button == 0 && mDown;
-	public static bool GetMouseButton(int button) => button == 0 && mHeld;
-	public static bool GetMouseButtonUp(int button) => button == 0 && mUp;
-	public static Touch GetTouch(int index) => new Touch { fingerId = index, position = mousePosition, phase = mDown ? TouchPhase.Began : TouchPhase.Stationary };
 
 	internal static void PressKey(KeyCode k) => queued.Add(k);
-	internal static void Click(Vector3 pos) { mousePosition = pos; clickQueued = true; }
 	internal static void Tap(GameObject g) { pendingTaps.Add(g); clickQueued = true; }
 	internal static void BeginFrame()
 	{
-		var was = held; up = was; held = new HashSet<KeyCode>(queued); down = new HashSet<KeyCode>(queued); queued.Clear();
-		mUp = mHeld; mDown = mHeld = clickQueued; clickQueued = false;
+		down = new HashSet<KeyCode>(queued); queued.Clear();
+		mDown = clickQueued; clickQueued = false;
 		foreach (GameObject g in pendingTaps)
 		{
 			if (Object.IsNull(g)) continue;
@@ -78,10 +59,10 @@ public static class Input
 	internal static void EndFrame() { down.Clear(); mDown = false; }
 	internal static void ResetState()
 	{
-		queued.Clear(); down.Clear(); held.Clear(); up.Clear(); pendingTaps.Clear(); taps.Clear();
-		clickQueued = mDown = mHeld = mUp = false;
+		queued.Clear(); down.Clear(); pendingTaps.Clear(); taps.Clear();
+		clickQueued = mDown = false;
 		mousePosition = Vector3.zero; acceleration = new Vector3(0, -1, 0); touchCount = 0;
-		gyro = new Gyroscope(); compensateSensors = true;
+		gyro = new Gyroscope();
 	}
 }
 
@@ -91,7 +72,7 @@ public static class Screen
 	public static int height => 800;
 }
 
-public enum RuntimePlatform { OSXEditor, OSXPlayer, WindowsPlayer, WindowsEditor, IPhonePlayer, Android, LinuxPlayer, LinuxEditor, WebGLPlayer }
+public enum RuntimePlatform { OSXEditor, LinuxPlayer }
 
 public static class Application
 {
@@ -100,14 +81,12 @@ public static class Application
 	public static string productName => "DAP";
 	public static string version => "1.0";
 	public static int targetFrameRate { get; set; } = -1;
-	public static bool isPlaying => true;
 	public static string persistentDataPath => Path.GetDirectoryName(Path.GetFullPath(EngineHost.PrefsFile ?? "prefs.txt"));
 }
 
 public static class SystemInfo
 {
 	public static bool supportsGyroscope => true;
-	public static bool supportsAccelerometer => true;
 }
 
 public static class Debug
@@ -119,13 +98,11 @@ public static class Debug
 		if (EngineHost.EchoLog) Console.WriteLine(line);
 	}
 	public static void Log(object message, Object context = null) => Add("Log", message, false);
-	public static void LogWarning(object message, Object context = null) => Add("Warning", message, false);
 	public static void LogError(object message, Object context = null) => Add("Error", message, true);
 	public static void LogException(Exception exception, Object context = null) => Add("Exception", exception, true);
-	public static void LogFormat(string format, params object[] args) => Add("Log", string.Format(format, args), false);
 }
 
-// Kept in memory; Save() writes EngineHost.PrefsFile as lines "key=i|f|s:value", key and value URL-escaped.
+// Kept in memory; Save() writes EngineHost.PrefsFile as lines "key=i|s:value", key and value URL-escaped.
 public static class PlayerPrefs
 {
 	static Dictionary<string, object> data;
@@ -144,7 +121,6 @@ public static class PlayerPrefs
 				string key = Unescape(line.Substring(0, eq)), v = Unescape(line.Substring(eq + 3));
 				char t = line[eq + 1];
 				if (t == 'i' && int.TryParse(v, NumberStyles.Integer, CultureInfo.InvariantCulture, out int i)) data[key] = i;
-				else if (t == 'f' && float.TryParse(v, NumberStyles.Float, CultureInfo.InvariantCulture, out float f)) data[key] = f;
 				else if (t == 's') data[key] = v;
 			}
 			return data;
@@ -153,13 +129,9 @@ public static class PlayerPrefs
 	static string Escape(string s) => Uri.EscapeDataString(s);
 	static string Unescape(string s) => Uri.UnescapeDataString(s);
 	public static void SetInt(string key, int value) => D[key] = value;
-	public static void SetFloat(string key, float value) => D[key] = value;
 	public static void SetString(string key, string value) => D[key] = value ?? "";
 	public static int GetInt(string key, int defaultValue = 0) => D.TryGetValue(key, out object v) && v is int i ? i : defaultValue;
-	public static float GetFloat(string key, float defaultValue = 0) => D.TryGetValue(key, out object v) && v is float f ? f : defaultValue;
 	public static string GetString(string key, string defaultValue = "") => D.TryGetValue(key, out object v) && v is string s ? s : defaultValue;
-	public static bool HasKey(string key) => D.ContainsKey(key);
-	public static void DeleteKey(string key) => D.Remove(key);
 	public static void DeleteAll() => D.Clear();
 	public static void Save()
 	{
@@ -168,8 +140,8 @@ public static class PlayerPrefs
 		var sb = new StringBuilder();
 		foreach (var kv in D)
 		{
-			string t = kv.Value is int ? "i" : kv.Value is float ? "f" : "s";
-			string v = kv.Value is float f ? f.ToString("R", CultureInfo.InvariantCulture) : Convert.ToString(kv.Value, CultureInfo.InvariantCulture);
+			string t = kv.Value is int ? "i" : "s";
+			string v = Convert.ToString(kv.Value, CultureInfo.InvariantCulture);
 			sb.Append(Escape(kv.Key)).Append('=').Append(t).Append(':').Append(Escape(v)).Append('\n');
 		}
 		Directory.CreateDirectory(Path.GetDirectoryName(Path.GetFullPath(file)));
@@ -178,12 +150,11 @@ public static class PlayerPrefs
 	internal static void DropCache() => data = null;
 }
 
-// Text assets come from EngineHost.ResourcesFolder; sprites, clips and textures are blank placeholders.
+// Text assets come from EngineHost.ResourcesFolder; sprites are blank placeholders.
 public static class Resources
 {
 	static readonly string[] exts = { ".txt", ".csv", ".bytes", ".json", ".xml", ".ini", "" };
 	static readonly Dictionary<string, Object> cache = new();
-	public static Object Load(string path) => Load(path, typeof(Object));
 	public static T Load<T>(string path) where T : Object => Load(path, typeof(T)) as T;
 	public static Object Load(string path, Type systemTypeInstance)
 	{
@@ -195,8 +166,6 @@ public static class Resources
 		string name = path.Substring(path.LastIndexOf('/') + 1);
 		Object r = null;
 		if (t == typeof(Sprite)) r = new Sprite { name = name };
-		else if (t == typeof(Texture2D) || t == typeof(Texture)) r = new Texture2D(2, 2) { name = name };
-		else if (t == typeof(AudioClip)) r = new AudioClip { name = name };
 		else if (file != null && t.IsAssignableFrom(typeof(TextAsset))) r = new TextAsset(File.ReadAllBytes(file)) { name = name };
 		if (r != null) cache[key] = r;
 		return r;
@@ -217,15 +186,10 @@ public static class Resources
 public class TextAsset : Object
 {
 	readonly byte[] data;
-	public TextAsset() : this("") { }
-	public TextAsset(string text) { data = Encoding.UTF8.GetBytes(text ?? ""); }
 	internal TextAsset(byte[] bytes) { data = bytes; }
-	public byte[] bytes => data;
 	public string text => Decode(data);
 	internal static string Decode(byte[] b) { int skip = b.Length >= 3 && b[0] == 0xEF && b[1] == 0xBB && b[2] == 0xBF ? 3 : 0; return Encoding.UTF8.GetString(b, skip, b.Length - skip); }
 	public override string ToString() => text;
 }
-public class Texture : Object { public int width, height; }
-public class Texture2D : Texture { public Texture2D(int width, int height) { this.width = width; this.height = height; } }
+public class Texture2D : Object { }
 public class Sprite : Object { }
-public class AudioClip : Object { public float length; }

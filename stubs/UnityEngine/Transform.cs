@@ -16,7 +16,6 @@ public class Transform : Component, IEnumerable
 	public Vector3 localPosition { get => lp; set => lp = value; }
 	public Quaternion localRotation { get => lr; set => lr = value.normalized; }
 	public Vector3 localScale { get => ls; set => ls = value; }
-	public Vector3 localEulerAngles { get => lr.eulerAngles; set => lr = Quaternion.Euler(value); }
 	public Vector3 position
 	{
 		get => par == null ? lp : par.TransformPoint(lp);
@@ -27,11 +26,9 @@ public class Transform : Component, IEnumerable
 		get => par == null ? lr : par.rotation * lr;
 		set => lr = (par == null ? value : Quaternion.Inverse(par.rotation) * value).normalized;
 	}
-	public Vector3 eulerAngles { get => rotation.eulerAngles; set => rotation = Quaternion.Euler(value); }
 	public Vector3 lossyScale => par == null ? ls : Vector3.Scale(par.lossyScale, ls);
 	public Vector3 forward { get => rotation * Vector3.forward; set => rotation = Quaternion.LookRotation(value); }
 	public Vector3 right { get => rotation * Vector3.right; set => rotation = Quaternion.FromToRotation(Vector3.right, value); }
-	public Vector3 up { get => rotation * Vector3.up; set => rotation = Quaternion.FromToRotation(Vector3.up, value); }
 
 	public Vector3 TransformPoint(Vector3 p) { Vector3 r = lp + lr * Vector3.Scale(ls, p); return par == null ? r : par.TransformPoint(r); }
 	public Vector3 InverseTransformPoint(Vector3 p)
@@ -39,7 +36,6 @@ public class Transform : Component, IEnumerable
 		Vector3 l = par == null ? p : par.InverseTransformPoint(p);
 		return Div(Quaternion.Inverse(lr) * (l - lp), ls);
 	}
-	public Vector3 TransformDirection(Vector3 d) => rotation * d;
 	static Vector3 Div(Vector3 a, Vector3 b) => new(b.x == 0 ? 0 : a.x / b.x, b.y == 0 ? 0 : a.y / b.y, b.z == 0 ? 0 : a.z / b.z);
 
 	public Transform parent { get => par; set => SetParent(value, true); }
@@ -81,26 +77,17 @@ public class Transform : Component, IEnumerable
 		par.kids.Insert(Math.Max(0, Math.Min(index, par.kids.Count)), this);
 	}
 	public void SetAsLastSibling() => SetSiblingIndex(int.MaxValue);
-	public void SetAsFirstSibling() => SetSiblingIndex(0);
 
-	public void Rotate(Vector3 eulers, Space relativeTo = Space.Self)
-	{
-		Quaternion q = Quaternion.Euler(eulers);
-		if (relativeTo == Space.Self) localRotation = lr * q; else rotation = q * rotation;
-	}
-	public void Rotate(float x, float y, float z, Space relativeTo = Space.Self) => Rotate(new Vector3(x, y, z), relativeTo);
+	public void Rotate(float x, float y, float z, Space relativeTo = Space.Self) => localRotation = lr * Quaternion.Euler(x, y, z);
 	public void LookAt(Transform target) => LookAt(target.position, Vector3.up);
-	public void LookAt(Vector3 worldPosition) => LookAt(worldPosition, Vector3.up);
 	public void LookAt(Vector3 worldPosition, Vector3 worldUp) { Vector3 d = worldPosition - position; if (d.sqrMagnitude > 1e-10f) rotation = Quaternion.LookRotation(d, worldUp); }
 
 	public IEnumerator GetEnumerator() => kids.ToArray().GetEnumerator();
 }
 
-// UI transform; here every GameObject's transform. anchoredPosition is localPosition's x/y.
+// UI transform; here every GameObject's transform.
 public sealed class RectTransform : Transform
 {
 	public Vector2 sizeDelta = new(100, 100);
 	public Vector2 anchorMin = new(0.5f, 0.5f), anchorMax = new Vector2(0.5f, 0.5f), pivot = new Vector2(0.5f, 0.5f);
-	public Vector2 anchoredPosition { get => new Vector2(lp.x, lp.y); set => lp = new Vector3(value.x, value.y, lp.z); }
-	public Rect rect => new(-sizeDelta.x * pivot.x, -sizeDelta.y * pivot.y, sizeDelta.x, sizeDelta.y);
 }

@@ -9,24 +9,16 @@ namespace UnityEngine.UI;
 public class Graphic : UIBehaviour
 {
 	public Color color = Color.white;
-	public bool raycastTarget = true;
 	public RectTransform rectTransform => (RectTransform)transform;
 }
 public class Text : Graphic
 {
 	public string text = "";
-	public int fontSize = 14;
-	public FontStyle fontStyle;
-	public TextAnchor alignment;
 }
 
 public class Image : Graphic
 {
-	public enum Type { Simple, Sliced, Tiled, Filled }
-	public enum FillMethod { Horizontal, Vertical, Radial90, Radial180, Radial360 }
 	public Sprite sprite;
-	public Type type;
-	public FillMethod fillMethod = FillMethod.Radial360;
 	float fill = 1;
 	public float fillAmount { get => fill; set => fill = Mathf.Clamp01(value); }
 }
@@ -60,5 +52,4 @@ public class Toggle : Selectable
 	public ToggleEvent onValueChanged = new();
 	[SerializeField] bool m_IsOn = true;
 	public bool isOn { get => m_IsOn; set { if (m_IsOn == value) return; m_IsOn = value; onValueChanged.Invoke(value); } }
-	public void SetIsOnWithoutNotify(bool value) => m_IsOn = value;
 }
