@@ -58,7 +58,7 @@ public class BubbleManager : MonoBehaviour
         if (mSpawn.Count > 0 && !mCleaning)
         {
             Vector3 born = BornPos();
-            Spawn(mSpawn.Dequeue(), mLaid < mLaying ? new Vector3(Column(mLaid++), born.y, 0) : born);
+            Spawn(mSpawn.Dequeue(), mLaid < mLaying ? new Vector3(Column(mLaid++, RowLength()), born.y, 0) : born);
         }
         if (mSpawn.Count == 0)
         {
@@ -99,10 +99,11 @@ public class BubbleManager : MonoBehaviour
             return;
         }
         float floor = Room().yMin;
+        int row = RowLength();
         float d = 2f * Radius(bubblePrefabs[0]);
         for (int i = 0; i < _ids.Length; i++)
         {
-            Spawn(_ids[i], new Vector3(Column(i), floor + d * (0.5f + i / RowLength()), 0));
+            Spawn(_ids[i], new Vector3(Column(i, row), floor + d * (0.5f + i / row), 0));
         }
     }
 
@@ -129,12 +130,11 @@ public class BubbleManager : MonoBehaviour
     }
 
     /// <summary>
-    /// The x of a layout's i-th bubble: rows centred on the board, filled from the left.
+    /// The x of a layout's i-th bubble in rows of _row: rows centred on the board, filled from the left.
     /// </summary>
-    float Column(int _i)
+    float Column(int _i, int _row)
     {
-        int row = RowLength();
-        return (_i % row - (row - 1) * 0.5f) * 2f * Radius(bubblePrefabs[0]);
+        return (_i % _row - (_row - 1) * 0.5f) * 2f * Radius(bubblePrefabs[0]);
     }
 
     public void Fresh(int _count, bool _sorted)
