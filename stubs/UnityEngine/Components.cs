@@ -114,6 +114,7 @@ public static class Physics2D
 	internal static void Step(float dt)
 	{
 		var circles = new List<CircleCollider2D>();
+		var bodies = new List<Rigidbody2D>();
 		var walls = new List<(int a, float lo, float hi)>();
 		foreach (Component c in Engine.colliders)
 			if (c is Collider2D col && Usable(col) && !col.isTrigger)
@@ -124,17 +125,16 @@ public static class Physics2D
 					int a = box.size.x < box.size.y ? 0 : 1;
 					walls.Add((a, box.WorldCenter[a] - box.size[a] / 2, box.WorldCenter[a] + box.size[a] / 2));
 				}
-				else if (col is CircleCollider2D circle && body != null) circles.Add(circle);
+				else if (col is CircleCollider2D circle && body != null) { circles.Add(circle); bodies.Add(body); }
 			}
 		int n = circles.Count;
 		Vector2[] o = new Vector2[n], p = new Vector2[n];
 		var r = new float[n];
 		for (int i = 0; i < n; i++)
 		{
-			Rigidbody2D body = circles[i].attachedRigidbody;
 			o[i] = circles[i].transform.position;
 			r[i] = circles[i].WorldRadius;
-			p[i] = o[i] + (body.velocity + gravity * body.gravityScale * dt) * dt;
+			p[i] = o[i] + (bodies[i].velocity + gravity * bodies[i].gravityScale * dt) * dt;
 		}
 		for (int it = 0; it < 6; it++)
 		{
@@ -158,7 +158,7 @@ public static class Physics2D
 		}
 		for (int i = 0; i < n; i++)
 		{
-			circles[i].attachedRigidbody.velocity = Vector2.ClampMagnitude((p[i] - o[i]) / dt * 0.98f, 1200f);
+			bodies[i].velocity = Vector2.ClampMagnitude((p[i] - o[i]) / dt * 0.98f, 1200f);
 			circles[i].transform.position = p[i];
 		}
 
