@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using SELSATIX;
@@ -66,7 +67,8 @@ public class SelsatixTests
 	public void DiceFollowsEachModel()
 	{
 		// Rand stays below its max, so weight 0 is never picked, weight 100 always is and
-		// an index drawn over SAFECHARS stays inside it.
+		// an index drawn over SAFECHARS stays inside it; more hits than Count can be any of them.
+		HashSet<int> own = new HashSet<int>();
 		for( int i = 0 ; i < 2000 ; i ++ )
 		{
 			int[] top = new NLDice( "[Count=2,Model=0,FactorsString=10;20;70]" ).Dice();
@@ -74,6 +76,7 @@ public class SelsatixTests
 			Assert.All( top, x => Assert.InRange( x, 0, 2 ) );
 
 			Assert.Equal( new[] { 1 }, new NLDice( "[Count=3,Model=1,FactorsString=0;100]" ).Dice() );
+			own.UnionWith( new NLDice( "[Count=2,Model=1,FactorsString=100;100;100]" ).Dice() );
 			Assert.Equal( new[] { 1, 1, 1 }, new NLDice( "[Count=3,Model=2,FactorsString=0;9;0;0]" ).Dice() );
 
 			int[] distinct = NLRandom.Rand( 3, 5, false );
@@ -81,6 +84,7 @@ public class SelsatixTests
 			Assert.All( distinct, x => Assert.InRange( x, 0, 4 ) );
 			Assert.Equal( 6, new NLOXNum().Random( 6 ).Length );
 		}
+		Assert.Equal( new[] { 0, 1, 2 }, own.OrderBy( x => x ) );
 	}
 
 	[Fact]

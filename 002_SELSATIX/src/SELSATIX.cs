@@ -700,7 +700,7 @@ namespace SELSATIX
 			{
 				// When more slots hit than Count allows, Count of them are chosen without repeats
 				// by their position in the hit list.
-				int[] furrind = NLRandom.Rand( Count , rind.Count - 1 , false ) ;
+				int[] furrind = NLRandom.Rand( Count , rind.Count , false ) ;
 				int[] rind2 = new int[ furrind.Length ] ;
 				for( int i = 0 ; i < furrind.Length ; i ++ )
 				{
