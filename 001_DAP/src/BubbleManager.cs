@@ -26,6 +26,7 @@ public class BubbleManager : MonoBehaviour
     private int mWaiting = 0;
     private int mLaid = 0;
     private int mLaying = 0;
+    private int mRow = 1;
     private bool mCleaning = false;
     private bool mRefreshing = false;
 
@@ -58,7 +59,7 @@ public class BubbleManager : MonoBehaviour
         if (mSpawn.Count > 0 && !mCleaning)
         {
             Vector3 born = BornPos();
-            Spawn(mSpawn.Dequeue(), mLaid < mLaying ? new Vector3(Column(mLaid++, RowLength()), born.y, 0) : born);
+            Spawn(mSpawn.Dequeue(), mLaid < mLaying ? new Vector3(Column(mLaid++, mRow), born.y, 0) : born);
         }
         if (mSpawn.Count == 0)
         {
@@ -88,6 +89,7 @@ public class BubbleManager : MonoBehaviour
     public void Fresh(int[] _ids, bool _sorted)
     {
         RemoveAll();
+        int row = RowLength();
         if (!_sorted)
         {
             for (int i = 0; i < _ids.Length; i++)
@@ -96,10 +98,10 @@ public class BubbleManager : MonoBehaviour
             }
             mLaid = 0;
             mLaying = _ids.Length;
+            mRow = row;
             return;
         }
         float floor = Room().yMin;
-        int row = RowLength();
         float d = 2f * Radius(bubblePrefabs[0]);
         for (int i = 0; i < _ids.Length; i++)
         {
