@@ -302,7 +302,7 @@ namespace Player
                 return "  (no prefs saved)\n";
             StringBuilder sb = new StringBuilder();
             foreach (string line in File.ReadAllLines(EngineHost.PrefsFile).OrderBy(l => l, StringComparer.Ordinal))
-                sb.AppendLine("  " + line.Replace("\\e", "="));
+                sb.AppendLine("  " + line);
             return sb.ToString();
         }
     }
