@@ -36,6 +36,8 @@ public class SelsatixTests
 		Assert.Equal( "bomb", tab[0]["name"].AsString );
 		Assert.Equal( 2, (int)tab[1]["id"] );
 		Assert.Equal( "id=2\nname=\n", tab[1].ToIni().ToString() );
+		NLTable back = new NLTable( "id\tname\n" + new NLTable( "id,name\n,bomb", '\n', ',' )[0], '\n' );
+		Assert.Equal( "bomb", back[0]["name"].AsString );     // an empty first cell keeps its column
 	}
 
 	[Fact]
@@ -61,6 +63,7 @@ public class SelsatixTests
 		File.Delete( path );
 		Assert.Equal( "Lv1", rep.Ini["name"].AsString );
 		Assert.Equal( 3, rep.Table[0]["count"].AsInt );
+		Assert.Empty( new NLReport( "[ini]\r\nname=Lv1\r\n[/ini]\r\n", '\n' ).Table.Rows );   // no [table]
 	}
 
 	[Fact]
@@ -85,6 +88,8 @@ public class SelsatixTests
 			Assert.Equal( 6, new NLOXNum().Random( 6 ).Length );
 		}
 		Assert.Equal( new[] { 0, 1, 2 }, own.OrderBy( x => x ) );
+		NLDice dice = NLSerialer.DeSerial<NLDice>( NLSerialer.Serial( new NLDice( "[Count=3,Model=2,FactorsString=0;9]" ) ) );
+		Assert.Equal( NLDiceModel.pmFree, dice.Model );
 	}
 
 	[Fact]

@@ -1025,9 +1025,9 @@ namespace SELSATIX
 			string cbody = string.Format( "[/{0}]" , _sect ) ;
 			int head = Lines.IndexOf( chead ) ;
 			int body = Lines.IndexOf( cbody ) ;
-			// The slice assumes both "[name]" and "[/name]" appear as whole lines with the closing
-			// one after the opening; a missing marker gives an index of -1 and the array size goes
-			// negative.
+			// The slice takes the lines between whole "[name]" and "[/name]" lines; a section
+			// without both, in that order, is empty.
+			if( head < 0 || body <= head ) return new NLTextFile( ) ;
 			string[] sl = new string[ body - head - 1 ];
 			Lines.CopyTo( head + 1 , sl , 0 , body - head - 1 );
 			return new NLTextFile( sl ) ;
@@ -1108,6 +1108,10 @@ namespace SELSATIX
 				if(info.FieldType==typeof(string))
 				{
 					ini[ info.Name ] = (string)info.GetValue( _ob );
+				}
+				if( info.FieldType.IsEnum )
+				{
+					ini[ info.Name ] = Convert.ToInt32( info.GetValue( _ob ) );
 				}
 			}
 			return ini ;
@@ -1423,7 +1427,7 @@ namespace SELSATIX
 			for( int i = 0 ; i < mTable.ColumnCount ; i ++ )
 			{
 				string col = mTable.GetColumn( i );
-				if( !string.IsNullOrEmpty( rs ) )
+				if( i > 0 )
 				{
 					rs += (NLTable.CharSplit);
 				}
