@@ -1,3 +1,4 @@
+using System.IO;
 using System.Linq;
 using Player;
 using UnityEngine;
@@ -83,6 +84,25 @@ public class ChallengeTests
         Assert.Contains("gradeTxt: Grade " + _grade, screen);
         Assert.Contains("coinTxt: +" + _coin, screen);
         Assert.Contains("NBCoin=i:" + _coin + "\n", Game.Prefs());
+    }
+
+    /// <summary>
+    /// Targets (15 + 15) above maxBubbleCount (20): the queue grows by 20% of it, and all of it comes.
+    /// </summary>
+    [Fact]
+    public void QueueLongerThanMaxBubbleCountAllComes()
+    {
+        Play.Start("sc_Challenge", null, s =>
+        {
+            string data = Directory.CreateDirectory(Path.Combine(Directory.CreateTempSubdirectory().FullName, "Data")).FullName;
+            foreach (string f in Directory.GetFiles(Path.Combine(s.DataFolder, "Data")))
+                File.Copy(f, Path.Combine(data, Path.GetFileName(f)));
+            string file = Path.Combine(data, "Challenge_1.txt");
+            File.WriteAllText(file, File.ReadAllText(file).Replace("maxBubbleCount=80", "maxBubbleCount=20"));
+            s.DataFolder = Path.GetDirectoryName(data);
+        });
+        Play.Do("wait 8");
+        Assert.Equal(34, BubbleManager.Instance.BubbleCount);
     }
 
     [Fact]

@@ -108,6 +108,7 @@ public class LevelTests
     public void TiltTurnsGravityAndShakesUseSkills()
     {
         Play.Start("sc_Level");
+        new GameObject("BD copy").AddComponent<BD>();   // a second BD removes itself and leaves the level's parts
         Play.Do("wait 7", "tilt 1 0 0", "wait 0.1");
         Assert.Equal(new Vector2(1000, 0), Physics2D.gravity);
         int count = Board.BubbleCount;

@@ -166,9 +166,12 @@ public class BD : MonoBehaviour
 
     private void Awake()
     {
-        // Only the first instance survives; later copies destroy their own GameObject.
+        // Only the first instance survives; later copies destroy their own GameObject and stop.
         if (Instance != null)
+        {
             DestroyImmediate(this.gameObject);
+            return;
+        }
         else
             Instance = this;
 

@@ -46,11 +46,12 @@ public class NBChallengeController : MonoBehaviour
 
     private void Awake()
     {
-        // DestroyImmediate(this) removes only this component, and Awake keeps running after it, so
-        // a duplicate still rebinds the static SAVING and INPUT.
+        // DestroyImmediate(this) removes only this component; a duplicate stops there and leaves
+        // the static SAVING and INPUT alone.
         if (Instance != null)
         {
             DestroyImmediate(this);
+            return;
         }
         else
         {
@@ -273,7 +274,7 @@ public class NBChallengeController : MonoBehaviour
 
     /// <summary>
     /// Tops up the board only when 40 or fewer bubbles remain and no refresh is running, filling to
-    /// 100 without passing maxBubbleCount.
+    /// 100 without passing the end of the bubble queue.
     /// </summary>
     void FreshBubble()
     {
@@ -282,13 +283,13 @@ public class NBChallengeController : MonoBehaviour
         {
             return;
         }
-        if (m_currentFreshBubbleIndex >= info.maxBubbleCount || BubbleManager.Instance.isFreshing)
+        if (m_currentFreshBubbleIndex >= m_allBubbleID.Length || BubbleManager.Instance.isFreshing)
         {
             return;
         }
         // For example, with 30 on the board and 20 left in the queue, between becomes 20.
         int between = 100 - currentBubbleNumbers;
-        int mlnumber = info.maxBubbleCount - m_currentFreshBubbleIndex;
+        int mlnumber = m_allBubbleID.Length - m_currentFreshBubbleIndex;
         if (between > mlnumber)
             between = mlnumber;
         BubbleManager.Instance.FreshBubble(m_allBubbleID, m_currentFreshBubbleIndex, between, 0.5f);

@@ -127,6 +127,7 @@ public class NBNModeController : MonoBehaviour
         if (Instance != null)
         {
             DestroyImmediate(gameObject);
+            return;
         }
         else
         {
