@@ -78,7 +78,7 @@ public class WebTests
 
     /// <summary>
     /// A closed port fails at once, a silent one after the waits: the tables fall back to the game's own,
-    /// and the account's request times out and reports it.
+    /// and the account's request reports the failure; the local save is played and saved.
     /// </summary>
     [Theory]
     [InlineData(false)]
@@ -90,13 +90,21 @@ public class WebTests
         string url = "http://127.0.0.1:" + (_silent ? ((IPEndPoint)silent.LocalEndpoint).Port : FreePort()) + "/";
         try
         {
-            Play.Start("MainScene", null, s => { s.TableUrl = url; s.ServerUrl = url; });
+            Play.Start("MainScene", "NBCoin=i:50\nNBLevelNum=i:3\nNBBag=s:1=2;\n", s => { s.TableUrl = url; s.ServerUrl = url; });
             Play.Do("wait 5");
             Assert.Equal("Bomb", NBItemData.s_Instance["1"].name);
             Assert.True(NBCommodityData.s_Instance.loaded);
             ICWebPage page = ICWebCenter.CENTER.transform.Find("AccInfo").GetComponent<ICWebPage>();
             Assert.False(page.isRunning);
             Assert.Equal(_silent ? ICWebState.plTimeOver : ICWebState.plFaild, page.State);
+            Assert.True(GameData.SaveData.ACC.Loaded);
+            Assert.Contains("MainPage/coinText: x50", Game.Screen());
+
+            Play.Do("click Start", "wait 8", "key S");
+            Assert.Contains("uiBox/levelTxt: Level - 3", Game.Screen());
+            BD.Instance.LevelTime = 0;
+            Play.Do("wait 1");
+            Assert.Contains("NBCoin=i:130\n", Game.Prefs());
         }
         finally
         {

@@ -38,9 +38,7 @@ public class BCInfoReader : MonoBehaviour
 
     public void Load(string path, string filename)
     {
-        // Uses a backslash separator; Resources.Load expects forward slashes, so this path may not
-        // resolve.
-        string full = string.Format("{0}\\{1}", path, filename);
+        string full = string.Format("{0}/{1}", path, filename);
         Text = LoadInfoText(full);
         Read(true);
     }
@@ -61,10 +59,10 @@ public class BCInfoReader : MonoBehaviour
         if (wt == null)
         {
             wt = gameObject.AddComponent<ICWebText>();
-            wt.MaxWait = wait;
         }
         if (wt != null)
         {
+            wt.MaxWait = wait;
             wt.Load(URL, OnWebResult);
         }
     }

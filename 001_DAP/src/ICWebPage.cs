@@ -199,6 +199,10 @@ public class ICWebPage : MonoBehaviour {
 		} else {
 			State = ICWebState.plFaild;
 		}
+		//失败也回调
+		if (State == ICWebState.plFaild && _req.OnLoaded != null) {
+			_req.OnLoaded.Invoke (_req.FullURL, new SELSATIX.Web.NWResult( 1, ResultError ));
+		}
 		
 		yield return 1;
 		

@@ -111,6 +111,15 @@ public class NBSaving : MonoBehaviour
             .OnLoadFinish((_info, _err) =>
             {
                 BBase.AddLog("[ACC LOAD]: " + _err);
+                if (ACC.BAG == null)
+                {
+                    // The account gave nothing back: it takes the local save read above.
+                    ACC.INFO.level = this.__Level;
+                    ACC.INFO.score = this.__Score;
+                    ACC.INFO.coin = this.Coin;
+                    ACC.BAG = bag;
+                    ACC.BOXBAG = boxBag;
+                }
                 this.__Level = ACC.INFO.level;
                 this.__Score = ACC.INFO.score;
                 this.Coin = ACC.INFO.coin;
