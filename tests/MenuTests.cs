@@ -81,6 +81,10 @@ public class MenuTests
         Assert.False(open.enabled);
         Play.Do("wait 600", "click frezzeBubble");
         Assert.True(open.enabled);
+
+        Play.Start("MainScene", "NBBoxBag=s:1,0,0;\n");      // saved boxes are kept at the start
+        Play.Do("wait 1");
+        Assert.Equal(1, NBGameDataController.BoxBag.Count);
     }
 
     [Fact]

@@ -37,11 +37,13 @@ public class NBGameDataController : MonoBehaviour
             challengData[i].Load(string.Format("{0}_{1}",challengeInfoFile,i+1));
         }
 
-        // On every start, the box bag is emptied and filled with two fixed boxes, then saved
-        // locally, which replaces any saved boxes.
-        saveData.boxBag.Clear();
-        saveData.boxBag.AddBox(1, 0, 0);
-        saveData.boxBag.AddBox(1, 0, 0);
+        // A start with no saved boxes fills the box bag with two fixed boxes; saved boxes stay.
+        if (saveData.boxBag.Count == 0)
+        {
+            saveData.boxBag.Clear();
+            saveData.boxBag.AddBox(1, 0, 0);
+            saveData.boxBag.AddBox(1, 0, 0);
+        }
         saveData.LocalSave();
         Debug.Log(saveData.bag.ToString());
     }
