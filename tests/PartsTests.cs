@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using System.IO;
 using System.Linq;
 using Player;
 using UnityEngine;
@@ -132,15 +133,48 @@ public class PartsTests
         Assert.Null(box[1]);
 
         BDepot depot = Make<BDepot>("Depot");
-        depot.Load(Resources.Load<TextAsset>("Data/Depot").text);
+        depot.Load("Data", "Depot");
         BItem item = Make<BItem>("Item");
         item.icon = Make<Image>("icon");
         item.count = Make<Text>("count");
         item.Show(new BDItem(1, 3));
-        Assert.EndsWith("coin", item.icon.sprite.name);
+        Assert.Equal("coin", item.icon.sprite.name);    // Data/Item/Currence/Icon/coin
         Assert.Equal("3", item.count.text);
         item.Show(new BDItem(1, 0));
         Assert.False(item.gameObject.activeSelf);
+        depot[0].itemIdentity = BDItemIdentity.iiMember;
+        Assert.Equal("团员", depot[0].GetItemUseIdentityToString());
+        depot[0].itemIdentity = BDItemIdentity.iiALL;
+        Assert.Equal("所有", depot[0].GetItemUseIdentityToString());
+    }
+
+    [Fact]
+    public void BubbleDataReadsRowsPastABlankLine()
+    {
+        Play.Start("sc_Level", null, s =>
+        {
+            string data = Directory.CreateDirectory(Path.Combine(Directory.CreateTempSubdirectory().FullName, "Data")).FullName;
+            List<string> rows = File.ReadAllLines(Path.Combine(s.DataFolder, "Data", "BubbleData.csv")).ToList();
+            rows.Insert(2, "");
+            File.WriteAllText(Path.Combine(data, "BubbleData.csv"), string.Join("\n", rows));
+            s.DataFolder = Path.GetDirectoryName(data);
+        });
+        BubbleData.Instance.Refresh();
+        string[] last = File.ReadAllLines(Path.Combine(new Settings().DataFolder, "Data", "BubbleData.csv")).Last().Split(',');
+        Assert.Equal(last[1], BubbleData.Instance.GetSpriteName(int.Parse(last[0])));
+    }
+
+    [Fact]
+    public void WaveShakesTheIconAroundItsPlace()
+    {
+        Play.Start("sc_Level");
+        WaveEffect wave = Make<WaveEffect>("Wave");
+        wave.waveIcon = new GameObject("icon").transform;
+        wave.waveIcon.SetParent(wave.transform);
+        wave.transform.position = new Vector3(100, 0, 0);
+        wave.isStartShake = true;
+        Play.Do("wait 2.7");
+        Assert.InRange(wave.waveIcon.localPosition.x, -15f, 15f);
     }
 
     [Fact]

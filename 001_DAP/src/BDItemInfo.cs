@@ -35,14 +35,14 @@ public class BDItemInfo : IFRoot
         get
         {
             // Reads BDepot.s_Instance, which must exist before an icon path is built.
-            return string.Format("{0}\\{1}", BDepot.s_Instance.Path_Icon_Currence, icon);
+            return string.Format("{0}/{1}", BDepot.s_Instance.Path_Icon_Currence, icon);
         }
     }
     public string AbilityIconPath
     {
         get
         {
-            return string.Format("{0}\\{1}", BDepot.s_Instance.Path_Icon_Ability, icon);
+            return string.Format("{0}/{1}", BDepot.s_Instance.Path_Icon_Ability, icon);
         }
     }
     public Sprite IconMod
@@ -101,7 +101,8 @@ public class BDItemInfo : IFRoot
         int _InTypeB = (int)this.itemIdentity;
         int _FindTypeB = (int)_type;
 
-        return ((_InTypeB & _FindTypeB) == _FindTypeB) ? true : false;
+        // Identities are values of the third byte, not bits: only the same value matches.
+        return (_InTypeB == _FindTypeB) ? true : false;
     }
 
     public string GetItemEffectToString()

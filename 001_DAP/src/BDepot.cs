@@ -17,9 +17,9 @@ public class BDepot : BCInfo<BDItemInfo>
     public Sprite[] ItemQualityFrame;
 
     [Header("资源加载路径")]
-    public string Path_Icon_Currence = "Data\\Item\\Currence\\Icon";
-    public string Path_Icon_Ability = "Data\\Item\\Ability\\Icon";
-    public string Path_Icon_Store = "Data\\Item\\Store\\Icon";
+    public string Path_Icon_Currence = "Data/Item/Currence/Icon";
+    public string Path_Icon_Ability = "Data/Item/Ability/Icon";
+    public string Path_Icon_Store = "Data/Item/Store/Icon";
 
     UnityAction CallBack_UseItem;
 

@@ -32,7 +32,7 @@ public class IData
         int cols = valueArray[0].Length;                                // 总列数，取第一行
 
         DataRow = rows - 1;
-        for (int i = 1; i < rows; i++)
+        for (int i = 1; i < valueArray.Length; i++)
         {
             // Blank lines, such as one left by a trailing newline, are skipped and not counted in
             // DataRow.

@@ -67,8 +67,8 @@ public class NBItemData : BCInfo<NBItemInfo>
 
     public static Sprite GetItemSprite(string _icon)
     {
-        // The default path already ends in a slash, so the formatted path has a double slash.
-        Sprite s = Resources.Load<Sprite>(string.Format("{0}/{1}", s_Instance.bubbleItemSpritePath, _icon));
+        // The path already ends in a slash.
+        Sprite s = Resources.Load<Sprite>(string.Format("{0}{1}", s_Instance.bubbleItemSpritePath, _icon));
         return s;
     }
 

@@ -30,7 +30,7 @@ public class WaveEffect : MonoBehaviour
             waveIcon.DOShakePosition(0.5f, 12, 14, 90, false).SetDelay(0.5f).OnUpdate(() =>
             {
                 // Y and Z are forced to 0 on every tween update.
-                waveIcon.localPosition = new Vector3(waveIcon.position.x, 0, 0);
+                waveIcon.localPosition = new Vector3(waveIcon.localPosition.x, 0, 0);
             }).OnComplete(() =>
             {
                 isShake = false;
