@@ -149,13 +149,14 @@ public class BDSaving : MonoBehaviour {
 
     public void Save()
     {
-        // Saves online as well as locally; YYCount and AllENQ are not written to PlayerPrefs.
+        // Saves online as well as locally; AllENQ is not written to PlayerPrefs.
         ACC.SAVE();
 
         PlayerPrefs.SetInt("BDLevelNum", __Level);
         PlayerPrefs.SetInt("BDLevelScore", __Score);
         PlayerPrefs.SetInt("BDOneKill", _OneKill);
         PlayerPrefs.SetInt("BDAllKill", AllKill);
+        PlayerPrefs.SetInt("BDYYCount", YYCount);
         PlayerPrefs.SetInt("BDHigh", _Highest);
         PlayerPrefs.SetInt("BBClick", BBClick);
         PlayerPrefs.Save();

@@ -49,10 +49,10 @@ public class ContectEdge : MonoBehaviour
         float _bottomY = mainCamera.ScreenToWorldPoint(new Vector3(0, 0, 0)).y; //螢幕左下角
 
         //設置四周的邊角
-        leftWall.position = new Vector3(_leftX - leftWidth / 2, leftWall.position.y, 0);//設置左邊的邊城X
-        rightWall.position = new Vector3( _rightX + rightWidth / 2, rightWall.position.y, 0);//設置右邊的邊城X
-        topWall.position = new Vector3(topWall.position.x, _topY - topWidth / 2, 0);//設置上邊的邊城Y
-        bottomWall.position = new Vector3(bottomWall.position.x, _bottomY + bottomWidth / 2, 0);//設置下邊的邊城Y
+        leftWall.position = new Vector3(_leftX - leftWidth / 2f, leftWall.position.y, 0);//設置左邊的邊城X
+        rightWall.position = new Vector3( _rightX + rightWidth / 2f, rightWall.position.y, 0);//設置右邊的邊城X
+        topWall.position = new Vector3(topWall.position.x, _topY - topWidth / 2f, 0);//設置上邊的邊城Y
+        bottomWall.position = new Vector3(bottomWall.position.x, _bottomY + bottomWidth / 2f, 0);//設置下邊的邊城Y
     }
 
 }

@@ -49,6 +49,8 @@ public class GuideCompleteBox : ISingleton<GuideCompleteBox> {
 
 
 	public void OnClickNextGuide(){
+		if(!canClick)
+			return;
 		HideBox();
 
 		int nowID = PlayerPrefs.GetInt("GuideLevel",1);

@@ -240,6 +240,7 @@ public class GuideController : ISingleton<GuideController> {
                 if (bbList == null)
                 {
                     Debug.LogError("Can't Find Target Bubble");
+                    bbList = HighLightBubble(3, 3);
                 }
                 if (ClickTargetBubble(bbList, tmpRay))
                 {
@@ -295,6 +296,7 @@ public class GuideController : ISingleton<GuideController> {
                 if (bbList == null)
                 {
                     Debug.LogError("Can't Find Target Bubble");
+                    bbList = HighLightBubble(5, 8);
                 }
                 if (ClickTargetBubble(bbList, tmpRay))
                 {
@@ -349,6 +351,7 @@ public class GuideController : ISingleton<GuideController> {
                 if (bbList == null)
                 {
                     Debug.LogError("Can't Find Target Bubble");
+                    bbList = HighLightBubble(10, 40);
                 }
                 if (ClickTargetBubble(bbList, tmpRay))
                 {
@@ -1124,14 +1127,13 @@ public class GuideController : ISingleton<GuideController> {
     {
         // Returns true only when the raycast hit one of the highlighted bubbles; that bubble is
         // cleaned and clicking is re-enabled first so the manager accepts the clean. An empty or
-        // missing collider hit returns false so the caller keeps waiting for another click.
-        if (_ray.collider == null)
+        // missing collider hit, or no highlighted group, returns false so the caller keeps waiting
+        // for another click.
+        if (_ray.collider == null || _list == null)
         {
             return false;
         }
         Debug.Log(_ray.transform.name);
-        // _list must not be null here; callers log an error when HighLightBubble found no group
-        // but still pass the null list, so this loop assumes a matching group was found.
         for (int i = 0; i < _list.Count; i++)
         {
             if (_list[i] == _ray.collider.GetComponent<BubbleUnit>())

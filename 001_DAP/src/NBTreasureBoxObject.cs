@@ -380,7 +380,7 @@ public class NBTreasureBoxItem : MonoBehaviour {
         btnComp.enabled = false;
 
         //以中间点移动
-        Vector3 targetPos = icon.transform.TransformPoint(Vector3.up * 1.5f);
+        Vector3 targetPos = icon.parent.InverseTransformPoint(icon.transform.TransformPoint(Vector3.up * 1.5f));
         targetPos.z = 0;
         // Speeds are set so the move and the scale both finish in animTime. For example,
         // finalScale 2.5 over 2.5 seconds grows the scale by 0.6 per second.

@@ -81,9 +81,8 @@ public class NCDetector : NCBase {
 		
 		//判断是否为对方,获取目标ICombatGhost
 		if ( CanCombatWith( targetBody ) ) {
-			// Enemies are not checked for duplicates, so one that re-enters is listed again and
-			// weighted more in GetAny and GetPos.
-			mTargets.Add( targetBody.CombatOwner );
+			if( ! mTargets.Contains( targetBody.CombatOwner ) )
+				mTargets.Add( targetBody.CombatOwner );
 		}
 		else{
 			if( ! mFriends.Contains( targetBody.CombatOwner ) )

@@ -83,7 +83,7 @@ public enum NCAnnexType
     HP = 1011,
     REHP = 1012,
     EP = 1021,
-    REP = 2022,
+    REP = 1022,
     ATT = 1051,
     CRT = 1052,
     CMT = 1053,

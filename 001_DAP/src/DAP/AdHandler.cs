@@ -14,13 +14,15 @@ namespace DAP
         /// </summary>
         public void executeOnMainThread(Action action)
         {
-            executeOnMainThreadQueue.Enqueue(action);
+            lock (executeOnMainThreadQueue)
+                executeOnMainThreadQueue.Enqueue(action);
         }
 
         void Update()
         {
             // Runs in enqueue order. Actions enqueued by a running action are run in the same
             // frame.
+            lock (executeOnMainThreadQueue)
             while (executeOnMainThreadQueue.Count > 0)
             {
                 executeOnMainThreadQueue.Dequeue().Invoke();
