@@ -124,8 +124,8 @@ public class BubbleManager : MonoBehaviour
     {
         ContectEdge edge = FindObjectOfType<ContectEdge>();
         if (edge != null)
-            return Rect.MinMaxRect(edge.leftWall.position.x + edge.leftWidth / 2, edge.bottomWall.position.y + edge.bottomWidth / 2,
-                edge.rightWall.position.x - edge.rightWidth / 2, edge.topWall.position.y - edge.topWidth / 2);
+            return Rect.MinMaxRect(edge.leftWall.position.x + edge.leftWidth / 2f, edge.bottomWall.position.y + edge.bottomWidth / 2f,
+                edge.rightWall.position.x - edge.rightWidth / 2f, edge.topWall.position.y - edge.topWidth / 2f);
         Vector3 lb = Camera.main.ScreenToWorldPoint(Vector3.zero);
         Vector3 rt = Camera.main.ScreenToWorldPoint(new Vector3(Screen.width, Screen.height, 0));
         return Rect.MinMaxRect(lb.x, lb.y, rt.x, rt.y);

@@ -40,7 +40,6 @@ public class NBGameDataController : MonoBehaviour
         // A start with no saved boxes fills the box bag with two fixed boxes; saved boxes stay.
         if (saveData.boxBag.Count == 0)
         {
-            saveData.boxBag.Clear();
             saveData.boxBag.AddBox(1, 0, 0);
             saveData.boxBag.AddBox(1, 0, 0);
         }
