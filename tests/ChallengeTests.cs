@@ -1,4 +1,3 @@
-using System.IO;
 using System.Linq;
 using Player;
 using UnityEngine;
@@ -92,15 +91,7 @@ public class ChallengeTests
     [Fact]
     public void QueueLongerThanMaxBubbleCountAllComes()
     {
-        Play.Start("sc_Challenge", null, s =>
-        {
-            string data = Directory.CreateDirectory(Path.Combine(Directory.CreateTempSubdirectory().FullName, "Data")).FullName;
-            foreach (string f in Directory.GetFiles(Path.Combine(s.DataFolder, "Data")))
-                File.Copy(f, Path.Combine(data, Path.GetFileName(f)));
-            string file = Path.Combine(data, "Challenge_1.txt");
-            File.WriteAllText(file, File.ReadAllText(file).Replace("maxBubbleCount=80", "maxBubbleCount=20"));
-            s.DataFolder = Path.GetDirectoryName(data);
-        });
+        Play.Start("sc_Challenge", null, s => Play.EditData(s, "Challenge_1.txt", t => t.Replace("maxBubbleCount=80", "maxBubbleCount=20")));
         Play.Do("wait 8");
         Assert.Equal(34, BubbleManager.Instance.BubbleCount);
     }

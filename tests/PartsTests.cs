@@ -151,14 +151,8 @@ public class PartsTests
     [Fact]
     public void BubbleDataReadsRowsPastABlankLine()
     {
-        Play.Start("sc_Level", null, s =>
-        {
-            string data = Directory.CreateDirectory(Path.Combine(Directory.CreateTempSubdirectory().FullName, "Data")).FullName;
-            List<string> rows = File.ReadAllLines(Path.Combine(s.DataFolder, "Data", "BubbleData.csv")).ToList();
-            rows.Insert(2, "");
-            File.WriteAllText(Path.Combine(data, "BubbleData.csv"), string.Join("\n", rows));
-            s.DataFolder = Path.GetDirectoryName(data);
-        });
+        // A blank line before the row of id 1, and no newline after the last row.
+        Play.Start("sc_Level", null, s => Play.EditData(s, "BubbleData.csv", t => t.TrimEnd('\r', '\n').Replace("\n1,", "\n\n1,")));
         BubbleData.Instance.Refresh();
         string[] last = File.ReadAllLines(Path.Combine(new Settings().DataFolder, "Data", "BubbleData.csv")).Last().Split(',');
         Assert.Equal(last[1], BubbleData.Instance.GetSpriteName(int.Parse(last[0])));

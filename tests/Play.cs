@@ -29,6 +29,19 @@ public static class Play
     }
 
     /// <summary>
+    /// Points the settings at a copy of the game's data folder with one data file's text edited.
+    /// </summary>
+    public static void EditData(Settings _settings, string _file, System.Func<string, string> _edit)
+    {
+        string data = Directory.CreateDirectory(Path.Combine(Directory.CreateTempSubdirectory().FullName, "Data")).FullName;
+        foreach (string f in Directory.GetFiles(Path.Combine(_settings.DataFolder, "Data")))
+            File.Copy(f, Path.Combine(data, Path.GetFileName(f)));
+        string file = Path.Combine(data, _file);
+        File.WriteAllText(file, _edit(File.ReadAllText(file)));
+        _settings.DataFolder = Path.GetDirectoryName(data);
+    }
+
+    /// <summary>
     /// Runs script lines, one per string.
     /// </summary>
     public static void Do(params string[] _lines)
