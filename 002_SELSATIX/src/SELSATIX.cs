@@ -90,8 +90,7 @@ namespace SELSATIX
 		/// <returns></returns>
 		public override string ToString()
 		{
-			string text = ToString( '\n' ) ;
-			return text ;
+			return ToString( '\n' ) ;
 		}
 		/// <summary>
 		/// 使用CHAR分割
@@ -377,8 +376,7 @@ namespace SELSATIX
 		/// <returns></returns>
 		public int CharValue( char _c )
 		{
-			int rs = Array.IndexOf< char >( SAFECHARS , _c ) ;
-			return rs ;
+			return Array.IndexOf< char >( SAFECHARS , _c ) ;
 		}
 		/// <summary>
 		/// 
@@ -415,8 +413,7 @@ namespace SELSATIX
 			System.Random rand = new Random( (int)DateTime.Now.Ticks % 1000 + AGSEED );
 			
 			// Next(1000) spans 0 to 0.999, so the result stays below 1.
-			float rs = rand.Next( 1000 ) / 1000f ;
-			return rs ;
+			return rand.Next( 1000 ) / 1000f ;
 		}
 		/// <summary>
 		/// 
@@ -558,7 +555,7 @@ namespace SELSATIX
         {
             // The settings are expected inside square brackets, with comma-separated key=value
             // pairs.
-            _str = (string)NLString.Between(_str, "[", "]");
+            _str = NLString.Between(_str, "[", "]");
             NLIni ini = new NLIni( _str , ',' ) ;
             // Public fields are filled from the settings first, so the factor list is built
             // afterwards from FactorsString.
@@ -630,8 +627,7 @@ namespace SELSATIX
 				case NLDiceModel.pmFree :
 					return RandOneByOne( Factors ) ;
 			}
-			int[] rs = new int[1] ;
-			return rs ;
+			return new int[1] ;
 		}
 		/// <summary>
 		/// 
@@ -663,15 +659,15 @@ namespace SELSATIX
 			{
 				// Each slot's score is a 0..99 roll scaled by its weight, so heavier slots tend
 				// to rank higher.
-				float rev = NLRandom.Rand( 100 ) * (int)_factors[ i ] ;
+				float rev = NLRandom.Rand( 100 ) * _factors[ i ] ;
 				results.Add( i , rev ) ;
 			}
 			
 			// Never takes more entries than there are slots.
-			int te1 = results.Count < Count ? results.Count : Count ;
+			int takes = results.Count < Count ? results.Count : Count ;
 			List< KeyValuePair< int , float > > sorts = SortByValue( results ) ;
 			List< int > rs = new List< int >() ;
-			foreach( KeyValuePair< int , float > kvp in  sorts.GetRange( 0 , te1 ) )
+			foreach( KeyValuePair< int , float > kvp in  sorts.GetRange( 0 , takes ) )
 			{
 				rs.Add( kvp.Key ) ;
 			}
@@ -1366,7 +1362,7 @@ namespace SELSATIX
 			}
 			set
 			{
-				SetColumn( _column , (string)value ) ;
+				SetColumn( _column , value ) ;
 			}
 		}
 		/// <summary>
@@ -1432,7 +1428,7 @@ namespace SELSATIX
 					rs += (NLTable.CharSplit);
 				}
 				string cell = "" ;
-				if( Cells.ContainsKey( col ) ) cell = (string)Cells[ col ] ;
+				if( Cells.ContainsKey( col ) ) cell = Cells[ col ] ;
 				if( string.IsNullOrEmpty( cell ) ) cell = "" ;
 				// Tabs inside a cell are replaced so the row still splits into the same columns.
 				cell = cell.Replace( NLTable.CharSplit.ToString() , NLTable.SplitReplacer );
