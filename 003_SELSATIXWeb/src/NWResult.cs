@@ -71,8 +71,7 @@ public class NWResult
         NLIni _ini = new NLIni(_initext, _linesplite);
         if (_ini != null)
         {
-            NWResult _res = NLSerialer.DeSerial<NWResult>(_ini);
-            return _res;
+            return NLSerialer.DeSerial<NWResult>(_ini);
         }
 
         return null;
