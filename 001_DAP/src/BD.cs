@@ -105,7 +105,7 @@ public class BD : MonoBehaviour
     {
         get
         {
-            return Mathf.Clamp((float)(Instance.levelTime) / NowLevel.time, 0.0f, 1.0f);
+            return Mathf.Clamp(Instance.levelTime / NowLevel.time, 0.0f, 1.0f);
         }
     }
 
@@ -327,7 +327,6 @@ public class BD : MonoBehaviour
         // Bonus is capped at the points gained this level; e.g. old 3000, target 5000, now 5600
         // gives 40 + 60 = 100 coins.
         int bonuscore = Mathf.Clamp(currentScore - NowLevel.score, 0, scoreMore);
-        int skill = SkillCount * 100;
 
         ScoreRewardCoin = score / 50;
         BonusRewardCoin = bonuscore / 10;

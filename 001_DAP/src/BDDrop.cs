@@ -43,7 +43,7 @@ public class BDDrop : MonoBehaviour
                 if (mFactors.Length > i)
                 {
                     // A factor of 30 gives pop 0.3; a missing factor leaves pop at 1.
-                    pop = (float)mFactors[i] / 100.0f;
+                    pop = mFactors[i] / 100.0f;
                 }
                 int vount = 0;
                 if (mCounts.Length > i)

@@ -39,8 +39,7 @@ public class BubbleData : IData
     public int GetSingleScore(int id)
     {
         string score = GetProperty("SingleScore", id);
-        int myscore = int.Parse(score);
-        return myscore;
+        return int.Parse(score);
     }
 
 }
