@@ -45,24 +45,24 @@ public class BDDrop : MonoBehaviour
                     // A factor of 30 gives pop 0.3; a missing factor leaves pop at 1.
                     pop = mFactors[i] / 100.0f;
                 }
-                int vount = 0;
+                int count = 0;
                 if (mCounts.Length > i)
                 {
-                    vount = mCounts[i];
+                    count = mCounts[i];
                     // The count is scaled by a random 0.5 to 1.3 and truncated, so a count of 1
                     // can drop as 0.
-                    vount = (int)(vount * UnityEngine.Random.Range(0.5f, 1.3f));//随机数量
+                    count = (int)(count * UnityEngine.Random.Range(0.5f, 1.3f));//随机数量
                 }
                 // Any factor of 100 or more, or a missing one, becomes 99 before calling Bingo.
                 if (pop >= 1)
                 {
                     pop = 99.0f;
                 }
-                bool itembool = NLRandom.Bingo(pop);
-                if (itembool)
+                bool hit = NLRandom.Bingo(pop);
+                if (hit)
                 {
                     // A hit is added even when its count came out as 0.
-                    drop.AddItem(id, vount);
+                    drop.AddItem(id, count);
                 }
             }
         }

@@ -51,7 +51,7 @@ public class BDInput : MonoBehaviour {
             if (_vib.magnitude > 0.3f)
             {
                 __lastVib = Time.time;
-                YYYY(_vib);
+                Shake(_vib);
 
                 if (BD.Instance.SkillCount > 0)
                 {
@@ -89,7 +89,7 @@ public class BDInput : MonoBehaviour {
     }
 
 
-    void YYYY(Vector3 _vib)
+    void Shake(Vector3 _vib)
     {
         // Cancels a pending ResetGravity so each shake gets its full 0.4 s burst.
         CancelInvoke();

@@ -49,9 +49,9 @@ public class BDUIItemBox : MonoBehaviour
 
     public void Clear()
     {
-        foreach (var kv in mItems.Values)
+        foreach (var item in mItems.Values)
         {
-            kv.gameObject.SetActive(false);
+            item.gameObject.SetActive(false);
         }
         mItems.Clear();
     }
