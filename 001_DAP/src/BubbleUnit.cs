@@ -46,11 +46,11 @@ public class BubbleUnit : BBubble
         BubbleManager.Instance.Clean( this );
     }
 
-    public virtual void Punch( float f )
+    public virtual void Punch( float _force )
     {
         // Bubbles without a Rigidbody2D are not pushed; force always points along (1,1).
         if( _RIGI != null ) 
-		    _RIGI.AddForce( Vector2.one * f );
+		    _RIGI.AddForce( Vector2.one * _force );
     }
 
     public virtual void ReduceHitCount()

@@ -25,8 +25,8 @@ public class ChallengLevelSelectBtn : MonoBehaviour {
     /// </summary>
     public void OnClickLevelBtn() {
         Debug.Log("挑战模式价格" + challengeData.cost);
-        int cost = NBGameDataController.Instance.saveData.Coin;
-        if (cost < challengeData.cost) {
+        int coin = NBGameDataController.Instance.saveData.Coin;
+        if (coin < challengeData.cost) {
             // Turning the tip off and then on re-enables it, so it appears again on repeated
             // clicks.
             noMoneyTip.SetActive(false);

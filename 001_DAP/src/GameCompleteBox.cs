@@ -207,13 +207,13 @@ public class GameCompleteBox : NBUIBox
         // RookieGuard defaults to 1 and is shared with GameFailedBox. While it is below 2 this
         // click skips the interstitial and raises it, so across both screens only one click is
         // skipped.
-        int A = PlayerPrefs.GetInt("RookieGuard", 1);
+        int rookieGuard = PlayerPrefs.GetInt("RookieGuard", 1);
 
 
-        if (A < 2)
+        if (rookieGuard < 2)
         {
-            DAPLog.Add($"当前还在新手免广告阶段: {A}");
-            PlayerPrefs.SetInt("RookieGuard", A + 1);
+            DAPLog.Add($"当前还在新手免广告阶段: {rookieGuard}");
+            PlayerPrefs.SetInt("RookieGuard", rookieGuard + 1);
             PlayerPrefs.Save();
             // This adds to the ad interval that GameFailedBox checks before its own interstitial.
             GameData.ADInterval += 1;

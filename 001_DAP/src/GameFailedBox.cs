@@ -122,14 +122,14 @@ public class GameFailedBox : NBUIBox
 
         // RookieGuard is shared with GameCompleteBox. While it is below 2, a retry restarts with
         // no ad and raises it.
-        int A = PlayerPrefs.GetInt("RookieGuard", 1);
+        int rookieGuard = PlayerPrefs.GetInt("RookieGuard", 1);
 
      
         //最开始前两次失败不弹广告
-        if (A < 2)
+        if (rookieGuard < 2)
         {
-            DAPLog.Add($"当前还在新手免广告阶段: {A}");
-            PlayerPrefs.SetInt("RookieGuard", A + 1);
+            DAPLog.Add($"当前还在新手免广告阶段: {rookieGuard}");
+            PlayerPrefs.SetInt("RookieGuard", rookieGuard + 1);
             GameData.ADInterval += 1;
             PlayerPrefs.Save();
             ReStartGame();
