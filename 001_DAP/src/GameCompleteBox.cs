@@ -48,8 +48,6 @@ public class GameCompleteBox : NBUIBox
         // Bubble input underneath stays off while the result screen is up.
         BubbleManager.Instance.isCanClick = false;
 
-        int nowScore = BD.Instance.CurrentScore;
-
         levelNameTxt.text = "Level " + BD.NowLevel.id;
 
         scoreRewardTxt.text = BD.ScoreRewardCoin.ToString();

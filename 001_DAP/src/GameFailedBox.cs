@@ -65,9 +65,7 @@ public class GameFailedBox : NBUIBox
 
         BubbleManager.Instance.isCanClick = false;
 
-        int nowScore = BD.Instance.CurrentScore;
-
-        scoreTx.text = nowScore.ToString();
+        scoreTx.text = BD.Instance.CurrentScore.ToString();
 
         // The second line shows the shortfall in red. For example, a target of 5000 with a score
         // of 4200 shows (800).
