@@ -6,13 +6,11 @@ public class IDTool
     /// </summary>
     static public int GetType(int ID)
     {
-        int newID = ID / 10;
-        return newID;
+        return ID / 10;
     }
 
     static public int GetTypeID(int ID)
     {
-        int newID = ID % 10;
-        return newID;
+        return ID % 10;
     }
 }

@@ -118,8 +118,6 @@ public class MainPageBox : NBUIBox
     {
         AudioManager.Instance.ButtonClick();
 
-        int aa = 0;
-
         // Nothing happens if no scene loader exists.
         if (NBSceneLoader.Instance!=null)
         {

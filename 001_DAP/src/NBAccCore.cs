@@ -154,10 +154,8 @@ public class NBAcc : MonoBehaviour
             NLIni ini = new NLIni(__RESULT.ResultText, '\n');
             ini = new NLIni(NWBase64.Base64Decrypt(ini["info"]), '\n');
             INFO = NLSerialer.DeSerial<NBAccountInfo>(ini);
-            string bag = INFO.bag;
-            BAG = BDItemGroup.CreateFromStr(bag);
-            string boxbag = INFO.boxbag;
-            BOXBAG = NBBoxGroup.CreateByString(boxbag);
+            BAG = BDItemGroup.CreateFromStr(INFO.bag);
+            BOXBAG = NBBoxGroup.CreateByString(INFO.boxbag);
             _ERR = "Success";
             Invoke("LoadCallBack", 0);
         }

@@ -68,8 +68,7 @@ public class NBItemData : BCInfo<NBItemInfo>
     public static Sprite GetItemSprite(string _icon)
     {
         // The path already ends in a slash.
-        Sprite s = Resources.Load<Sprite>(string.Format("{0}{1}", s_Instance.bubbleItemSpritePath, _icon));
-        return s;
+        return Resources.Load<Sprite>(string.Format("{0}{1}", s_Instance.bubbleItemSpritePath, _icon));
     }
 
     #region WebRequest
