@@ -98,7 +98,7 @@ public class GuideUIController : NBUIBox
                 {
                     if (scoreBar != null)
                     {
-                        scoreBar.fillAmount = playerScore / (float)targetScore;
+                        scoreBar.fillAmount = playerScore / targetScore;
 
                     }
                     if (scoreTxt != null)
@@ -123,7 +123,7 @@ public class GuideUIController : NBUIBox
 
                 if (scoreBar != null)
                 {
-                    scoreBar.fillAmount = playerScore / (float)targetScore;
+                    scoreBar.fillAmount = playerScore / targetScore;
 
                 }
                 if (scoreTxt != null)

@@ -354,7 +354,7 @@ public class NBChallengeController : MonoBehaviour
             total += m_currentPhase[i];
         }
         // If no type is active, m_maxPhase is 0, so this gives NaN and the grade becomes -1.
-        float ration = (float)total / (float)m_maxPhase;
+        float ration = (float)total / m_maxPhase;
         if (ration == 0f)
         {
             return 0;
