@@ -863,7 +863,7 @@ public class GuideController : ISingleton<GuideController> {
 
 
 
-        bool sb = false;
+        bool isClicked = false;
         allItem[0].enabled = true;
         allItem[0].transform.SetAsLastSibling();
 
@@ -875,14 +875,14 @@ public class GuideController : ISingleton<GuideController> {
         // lesson adds another one to the same button.
         allItem[0].onClick.AddListener(delegate ()
         {
-            sb = true;
+            isClicked = true;
             guideTip.EmptyText();
             itemMask.SetActive(false);
             handTip.SetActive(false);
             handTip.GetComponent<HandEffect>().startPlay = false;
         });
 
-        while (!sb)
+        while (!isClicked)
         {
             yield return new WaitForSeconds(0);
         }
@@ -926,7 +926,7 @@ public class GuideController : ISingleton<GuideController> {
             }
         }
 
-        sb = false;
+        isClicked = false;
         allItem[1].enabled = true;
         allItem[1].transform.SetAsLastSibling();
 
@@ -935,14 +935,14 @@ public class GuideController : ISingleton<GuideController> {
         handTip.transform.position = allItem[1].transform.position;
         allItem[1].onClick.AddListener(delegate ()
         {
-            sb = true;
+            isClicked = true;
             guideTip.EmptyText();
             itemMask.SetActive(false);
             handTip.SetActive(false);
             handTip.GetComponent<HandEffect>().startPlay = false;
         });
 
-        while (!sb)
+        while (!isClicked)
         {
             yield return new WaitForSeconds(0);
         }
@@ -986,7 +986,7 @@ public class GuideController : ISingleton<GuideController> {
 
 
         //Next
-        sb = false;
+        isClicked = false;
         allItem[2].enabled = true;
         allItem[2].transform.SetAsLastSibling();
 
@@ -995,14 +995,14 @@ public class GuideController : ISingleton<GuideController> {
         handTip.transform.position = allItem[2].transform.position;
         allItem[2].onClick.AddListener(delegate ()
         {
-            sb = true;
+            isClicked = true;
             guideTip.EmptyText();
             itemMask.SetActive(false);
             handTip.SetActive(false);
             handTip.GetComponent<HandEffect>().startPlay = false;
         });
 
-        while (!sb)
+        while (!isClicked)
         {
             yield return new WaitForSeconds(0);
         }
@@ -1046,7 +1046,7 @@ public class GuideController : ISingleton<GuideController> {
 
         //Next
 
-        sb = false;
+        isClicked = false;
         allItem[3].enabled = true;
         allItem[3].transform.SetAsLastSibling();
 
@@ -1055,14 +1055,14 @@ public class GuideController : ISingleton<GuideController> {
         handTip.transform.position = allItem[3].transform.position;
         allItem[3].onClick.AddListener(delegate ()
         {
-            sb = true;
+            isClicked = true;
             guideTip.EmptyText();
             itemMask.SetActive(false);
             handTip.SetActive(false);
             handTip.GetComponent<HandEffect>().startPlay = false;
         });
 
-        while (!sb)
+        while (!isClicked)
         {
             yield return new WaitForSeconds(0);
         }
