@@ -33,8 +33,7 @@ public class NBSceneLoader : MonoBehaviour
         {
             yield return new WaitForSeconds(_delay);
         }
-        AsyncOperation oper = SceneManager.LoadSceneAsync(_scene);
-        yield return oper;
+        yield return SceneManager.LoadSceneAsync(_scene);
         while (_waitUntil != null && !_waitUntil())
         {
             yield return null;

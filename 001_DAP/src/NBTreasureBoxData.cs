@@ -23,8 +23,7 @@ public class NBTreasureBoxData : BCInfo<NITreasureBox> {
     }
 
     public Sprite GetBoxIconSprite(string _icon) {
-        Sprite iconSprite = Resources.Load<Sprite>(String.Format("{0}{1}", treasureBoxSpritePath, _icon));
-        return iconSprite;
+        return Resources.Load<Sprite>(String.Format("{0}{1}", treasureBoxSpritePath, _icon));
     }
 
     /// <summary>

@@ -40,7 +40,6 @@ public class NBBoxGroup {
 
 
     public void AddBox(NBBox _box) {
-        NBBox copyItem = new NBBox(_box.boxId, _box.openTime, _box.isOpen);
         m_boxes.Add(_box);
     }
 
@@ -97,7 +96,6 @@ public class NBBoxGroup {
     /// reads.
     /// </summary>
     public override string ToString() {
-        NBBox[] boxArry = AsArray;
         string str = string.Empty;
         foreach (NBBox box in m_boxes) {
             str += string.Format("{0},{1},{2};", box.boxId, box.openTime, box.isOpen);

@@ -66,8 +66,7 @@ public class NCDenf{
 	public float DD{ get{
 			// Reduction runs from 5% at zero defence toward 95%; denf 2000 gives 0.05 + 0.45 =
 			// 50%.
-			float ret = 0.05f + 0.9f * denf / (2000 + denf);
-			return ret;
+			return 0.05f + 0.9f * denf / (2000 + denf);
 		}
 	}
 }
