@@ -245,7 +245,7 @@ public class NBSaving : MonoBehaviour
     public void Save()
     {
         if (Online)
-            Save((UnityAction)null);
+            Save(null);
         else
             LocalSave();
     }
