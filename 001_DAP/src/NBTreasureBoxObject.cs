@@ -16,9 +16,9 @@ public class NBBox : IFRoot {
     public int openTime;
     public int isOpen;
 
-    public NBBox(int _id, int _lastTime, int _isOpen) {
+    public NBBox(int _id, int _openTime, int _isOpen) {
         this.boxId = _id;
-        this.openTime = _lastTime;
+        this.openTime = _openTime;
         this.isOpen = _isOpen;
     }
 }
