@@ -16,7 +16,7 @@ public class BInput : MonoBehaviour, IPointerDownHandler
 
     void Update()
     {
-        if (mKey != (KeyCode)0)
+        if (mKey != KeyCode.None)
         {
             if (Input.GetKeyDown(mKey))
             {

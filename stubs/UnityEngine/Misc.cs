@@ -119,4 +119,4 @@ public static class GUI
 	public static bool Button(Rect position, string text) { buttons.Add(text); return text == pressed; }
 }
 
-public enum KeyCode { C = 99, E = 101, G = 103, J = 106, K = 107, P = 112, S = 115 }
+public enum KeyCode { None = 0, C = 99, E = 101, G = 103, J = 106, K = 107, P = 112, S = 115 }
